@@ -675,3 +675,18 @@ public class BankScript : MonoBehaviour
         yield return null;
     }
 }
+
+/// <summary>
+/// The recipients' reply of PenerimaDeposit; each username arrives encrypted.
+/// </summary>
+[System.Serializable]
+public class NamaPenerima
+{
+    public penerima[] transfer;
+}
+
+[System.Serializable]
+public class penerima
+{
+    public string username;
+}

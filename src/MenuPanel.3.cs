@@ -57,6 +57,65 @@ public partial class MenuPanel : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Coin in: one bet's worth, bPlay credits at lbKali deposit each, or what deposit is left.
+    /// </summary>
+    public void CoinPlus()
+    {
+        Kali = int.Parse(lbKali);
+        NilaiDeposit = int.Parse(AngkaDeposit.text);
+        int coin = Math.Min(int.Parse(bPlay), NilaiDeposit / Kali);
+        AngkaDeposit.text = Convert.ToString(NilaiDeposit - coin * Kali);
+        AngkaCredit.text = Convert.ToString(int.Parse(AngkaCredit.text) + coin);
+        OnOffCoinInOut();
+        OnOffTombolBetCollect();
+        masukKartu();
+    }
+
+    /// <summary>
+    /// Coin out: all credit back to deposit, at lbKali deposit each.
+    /// </summary>
+    public void CoinMinus()
+    {
+        Kali = int.Parse(lbKali);
+        AngkaDeposit.text = Convert.ToString(int.Parse(AngkaDeposit.text) + int.Parse(AngkaCredit.text) * Kali);
+        AngkaCredit.text = "0";
+        OnOffCoinInOut();
+        OnOffTombolBetCollect();
+        masukKartu();
+    }
+
+    /// <summary>
+    /// bet01 to bet04 from the four bet texts.
+    /// </summary>
+    void NilaiBet()
+    {
+        bet01 = int.Parse(BetSatu.text);
+        bet02 = int.Parse(BetDua.text);
+        bet03 = int.Parse(BetTiga.text);
+        bet04 = int.Parse(BetEmpat.text);
+    }
+
+    /// <summary>
+    /// Locks (false) the buttons that a round in play must leave alone, and frees (true) them when
+    /// it is over.
+    /// </summary>
+    void TombolNonAktif(bool _colok)
+    {
+        TombolCoinPlus.interactable = _colok;
+        TombolCoinMinus.interactable = _colok;
+        TombolHome.interactable = _colok;
+        TombolMenu.interactable = _colok;
+    }
+
+    /// <summary>
+    /// Bet (or collect) can be pressed while there is credit; without it the round goes on by deal.
+    /// </summary>
+    void OnOffTombolBetCollect()
+    {
+        TombolBetCollect.interactable = AngkaCredit.text != "0";
+    }
+
     void play()
     {
         NilaiCredit = int.Parse(AngkaCredit.text);

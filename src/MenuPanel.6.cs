@@ -87,6 +87,48 @@ public partial class MenuPanel : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Asks the server for another hand in place of the coming one: a hand with a duplicate card, or
+    /// a colok change onto the coming full house.
+    /// </summary>
+    IEnumerator step()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("user", AESEncrypt.Encrypt(Username.text));
+        form.AddField("meja", AESEncrypt.Encrypt(System.Convert.ToString(int.Parse(Meja.text))));
+
+        UnityWebRequest www = UnityWebRequest.Post(DataStatic.GantiKartu, form);
+        yield return www.SendWebRequest();
+        string[] c = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
+        eData = c[1];
+        DataGlobal.instance.Presentase = c[2];
+        AcakKartu();
+    }
+
+    /// <summary>
+    /// The dealing that play() holds back after a colok change, until step() has brought the new
+    /// hand and the change is settled.
+    /// </summary>
+    IEnumerator step2()
+    {
+        while (lbGantiColok == "YA")
+        {
+            yield return null;
+        }
+        TombolColok.interactable = false;
+        InvokeRepeating("Kartu123", 0, KecepatanBukaanKartu);
+    }
+
+    /// <summary>
+    /// Takes the hand a KARTU reply brought, which carries no jackpot code, and readies the table
+    /// for the next round.
+    /// </summary>
+    void AcakKartu()
+    {
+        lbKodeJP = "B";
+        lanjutBacaDariServer();
+    }
+
     void scanKembarlanjutBacaDariServer()
     {
         if (bSatu == bDua)

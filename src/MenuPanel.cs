@@ -29,6 +29,26 @@ public partial class MenuPanel : MonoBehaviour
     private int TakeCoinWin, NilaiDeposit, NilaiCashback, NilaiCredit, Kali, bet01, bet02, bet03, bet04,
         AcakKartuBigSmall, Acak, AcakMusikWin4KStrf5k, AcakMusikColok, KirimanDeposit, KirimanCashback, Hitung, HitungCashback, hasil;
     public string lSatu, lDua, lTiga, lEmpat, lLima, lEnam, lTujuh;
+    public string bSatu = "", bDua = "", bTiga = "", bEmpat = "", bLima = "", bEnam = "", bTujuh = "";
+    public string eData = "", bPlay = "0", lbKali = "1";
+    public bool WinMusic, FlashAktif = true;
+    // Round state, each starting at the value that TimerRefresh and ResetHistori put back.
+    private string bKlik = "0", bMouse = "0", eScan = "1", eBet = "", bType = "0", lbType = "0", lbKodeJP = "B",
+        eStatus = "B", eStatusJP = "JP B", lbGantiColok = "TDK", lbABonus = "0", lbKecil = "", keterangan = "";
+    private string lbTimer = "0", bTimer = "0", lbTimerJP = "0", lbTimerTakeCoinWin = "0", lbJPnya = "0";
+    private string Colok1 = "", Colok2 = "", Colok3 = "", TutupColok1 = "", TutupColok2 = "", TutupColok3 = "";
+    private string PilihGame = "BOLATANGKAS", MusicAcakWin4KStrf5k = "", MusicAcakWinColok = "";
+    private String[] MusicWin4KStrf5k = { "1", "2", "3", "4", "5" };
+    private String[] MusicWinColok = { "1", "2", "3", "4", "5", "6" };
+    private System.Random random = new System.Random();
+    private int PosisiKartu = 1, tempPengumuman;
+    private bool FormMain, CekKirimanDeposit;
+    private Color warnaGelap = new Color32(110, 110, 110, byte.MaxValue);
+    private Color warnaGelapMati = new Color32(77, 77, 77, byte.MaxValue);
+    // Seconds: a card opened, a flash step, a save without masukKartu, a seat check; and the running
+    // text's speed.
+    private float KecepatanBukaanKartu = 0.2f, KecepatanBukaanKartuFlash = 0.5f, waitTime = 10f, interpolationPeriod = refreshRate, scrollSpeed = 10f;
+    private float time;
     private String[] ptgKartu;
     private String[] KartuBigSmallDraw; //Untuk Bukaan Big Small Nanti
     private String[] KartuDrawSmallBig;//Untuk Bukaan Big Small juga
@@ -321,6 +341,112 @@ public partial class MenuPanel : MonoBehaviour
                     StartCoroutine(CekDepositCoroutine());
                 }
             }
+        }
+    }
+    #endregion
+    #region CEK PORT, DEPOSIT DAN PESAN
+
+    /// <summary>
+    /// Runs when timer passes waitTime. Every reset of timer follows a masukKartu, so this saves a
+    /// seated table's state once waitTime has gone by without one.
+    /// </summary>
+    private void masukExt()
+    {
+        if (Meja.text != "")
+        {
+            masukKartu();
+        }
+    }
+
+    /// <summary>
+    /// The seat check: "0" means the seat is gone and quits, "2" means a deposit waits to be
+    /// delivered, which the next check fetches.
+    /// </summary>
+    IEnumerator CekPortCoroutine()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("port", AESEncrypt.Encrypt(Port));
+        form.AddField("user", AESEncrypt.Encrypt(Username.text));
+
+        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPort, form);
+        yield return www.SendWebRequest();
+
+        if (www.downloadHandler.text == "0")
+        {
+            Application.Quit();
+        }
+        else if (www.downloadHandler.text == "2")
+        {
+            CekKirimanDeposit = true;
+        }
+    }
+
+    /// <summary>
+    /// Adds the delivered "deposit>cashback" to the displays and shows both in PesanBonusCoin.
+    /// </summary>
+    IEnumerator CekDepositCoroutine()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("user", AESEncrypt.Encrypt(Username.text));
+
+        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekDeposit, form);
+        yield return www.SendWebRequest();
+
+        string[] kiriman = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
+        KirimanDeposit = int.Parse(kiriman[0]);
+        KirimanCashback = int.Parse(kiriman[1]);
+        Hitung = int.Parse(AngkaDeposit.text) + KirimanDeposit;
+        HitungCashback = int.Parse(AngkaCashback.text) + KirimanCashback;
+        AngkaDeposit.text = Hitung.ToString();
+        AngkaCashback.text = HitungCashback.ToString();
+        if (AngkaCashback.text != "0")
+        {
+            AngkaCashback.gameObject.SetActive(true);
+        }
+        PesanBonusCoin.instance.PopupText("DEPOSIT " + KirimanDeposit, "CASHBACK " + KirimanCashback);
+    }
+
+    /// <summary>
+    /// The first-message screen of a player with no table; ends with the loading overlay hidden.
+    /// </summary>
+    IEnumerator ShowPesanPertama()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("user", AESEncrypt.Encrypt(Username.text));
+
+        UnityWebRequest www = UnityWebRequest.Post(DataStatic.PesanPertama, form);
+        yield return www.SendWebRequest();
+
+        PesanPertamaText.text = AESEncrypt.Decrypt(www.downloadHandler.text);
+        loading.SetActive(false);
+    }
+
+    /// <summary>
+    /// The message poll, as in LoginScript: "1" stops it and opens the chat.
+    /// </summary>
+    public void StartCekPesan()
+    {
+        if (!IsInvoking("CekPesan"))
+        {
+            InvokeRepeating("CekPesan", 1f, 3f);
+        }
+    }
+    void CekPesan()
+    {
+        StartCoroutine(CekPesanCoroutine());
+    }
+    IEnumerator CekPesanCoroutine()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("user", AESEncrypt.Encrypt(IPManager.GetIpv4()));
+
+        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPesan, form);
+        yield return www.SendWebRequest();
+
+        if (www.downloadHandler.text == "1")
+        {
+            CancelInvoke("CekPesan");
+            ChatCanvas.SetActive(true);
         }
     }
     #endregion

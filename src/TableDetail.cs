@@ -112,7 +112,7 @@ public class TableDetail : MonoBehaviour
 
 
             MenuPanel.instance.MenuAwal.gameObject.SetActive(false);
-            ((TMP_Text)MenuPanel.instance.BackgroundPlay).GetComponent<Image>().sprite = MenuPanel.instance.gambarBackgroundPlay[1];
+            ((Image)MenuPanel.instance.BackgroundPlay).GetComponent<Image>().sprite = MenuPanel.instance.gambarBackgroundPlay[1];
 
             MenuPanel.instance.Full.gameObject.SetActive(true);
             MenuPanel.instance.Credit.gameObject.SetActive(true);
@@ -159,7 +159,7 @@ public class TableDetail : MonoBehaviour
             ((Button)MenuPanel.instance.TombolMenu).gameObject.SetActive(true);
             ((TMP_Text)MenuPanel.instance.Meja).gameObject.SetActive(true);
             ((TMP_Text)MenuPanel.instance.Room).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.BackgroundLogoPlay).gameObject.SetActive(true);
+            ((Image)MenuPanel.instance.BackgroundLogoPlay).gameObject.SetActive(true);
             MenuPanel.instance.FlashAktif = true;
             MenuPanel.instance.KartuFlashStart();
             StartCoroutine(masukKartuCoroutine());

@@ -1,0 +1,56 @@
+using System.Reflection;
+using GameServer;
+using Player;
+using UnityEngine;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests;
+
+/// <summary>
+/// One run as the Player does it: the server stand-in in-process on a free port, the real scenes
+/// and the real requests. The tests share one engine world, so they run one at a time.
+/// </summary>
+public sealed class Game : IDisposable
+{
+    private readonly Server server;
+    private readonly string data = Directory.CreateTempSubdirectory("game-test").FullName;
+
+    static Game() => Scenes.Register();
+
+    /// <summary>Starts the server with those options (and those hand lines, if any) and the client.</summary>
+    public Game(string[] options = null, params string[] hands)
+    {
+        var list = new List<string>(options ?? new string[0]) { "--port", "0" };
+        if (hands.Length > 0)
+        {
+            string file = Path.Combine(data, "hands.txt");
+            File.WriteAllLines(file, hands);
+            list.AddRange(new[] { "--hands", file });
+        }
+        server = new Server(Options.Parse(list.ToArray())).Start();
+        Session = new Session("http://localhost:" + server.Port + "/", data);
+        Shown = Session.Start();
+    }
+
+    public Session Session { get; }
+
+    /// <summary>What the last commands printed.</summary>
+    public List<string> Shown { get; private set; }
+
+    public string Data => data;
+
+    public List<string> Run(params string[] commands)
+    {
+        Shown = commands.SelectMany(Session.Run).ToList();
+        return Shown;
+    }
+
+    public static T Get<T>(int n = 0) where T : MonoBehaviour =>
+        Host.Objects.SelectMany(g => g.GetComponents<T>()).Skip(n).First();
+
+    public static object Field(object owner, string name) =>
+        owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+
+    public void Dispose() => server.Stop();
+}
