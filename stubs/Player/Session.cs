@@ -127,6 +127,7 @@ public sealed class Session
         MethodInfo method = script.GetType().GetMethod(name ?? "", BindingFlags.Instance | BindingFlags.Public)
             ?? throw new ArgumentException(script.GetType().Name + " has no public method " + name);
         object[] args = method.GetParameters().Select(p => Convert.ChangeType(arg, p.ParameterType)).ToArray();
+        Host.Click();
         Host.Run(() => method.Invoke(script, args));
     }
 
@@ -134,6 +135,7 @@ public sealed class Session
     {
         var (script, name) = Split(target);
         if (Field(script, name) is not InputField field) throw new ArgumentException(target + " is no InputField");
+        if (!field.gameObject.activeInHierarchy) throw new ArgumentException(target + " is hidden");
         field.Select();
         Host.Frame();
         if (text.Length == 0) Host.Run(() => field.text = "");
@@ -144,6 +146,7 @@ public sealed class Session
     {
         var (script, name) = Split(target);
         if (Field(script, name) is not Dropdown dropdown) throw new ArgumentException(target + " is no Dropdown");
+        if (!dropdown.gameObject.activeInHierarchy) throw new ArgumentException(target + " is hidden");
         int index = dropdown.options.FindIndex(o => o.text == option);
         if (index < 0) throw new ArgumentException(target + " has no option " + option);
         dropdown.value = index;

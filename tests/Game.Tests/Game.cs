@@ -29,11 +29,27 @@ public sealed class Game : IDisposable
             list.AddRange(new[] { "--hands", file });
         }
         server = new Server(Options.Parse(list.ToArray())).Start();
-        Session = new Session("http://localhost:" + server.Port + "/", data);
-        Shown = Session.Start();
+        Restart();
     }
 
-    public Session Session { get; }
+    public Session Session { get; private set; }
+
+    /// <summary>Starts the client again, on the same server and data folder.</summary>
+    public List<string> Restart()
+    {
+        Session = new Session("http://localhost:" + server.Port + "/", data);
+        return Shown = Session.Start();
+    }
+
+    public List<string> Register(string user, string password, string rekening = "1234567890") => Run(
+        "click LoginScript.ScreenRegistrasiPortrait", "type RegistrasiLoginScript.username " + user,
+        "type RegistrasiLoginScript.password " + password, "type RegistrasiLoginScript.namarekening " + user,
+        "type RegistrasiLoginScript.nomerrekening " + rekening, "type RegistrasiLoginScript.nomerhandphone 0811",
+        "click RegistrasiLoginScript.CekRegistrasi");
+
+    /// <summary>Logs in and waits out the loading bar, into GameplayScreen.</summary>
+    public List<string> Login(string user, string password) => Run(
+        "type LoginScript.username " + user, "type LoginScript.password " + password, "click LoginScript.Login", "wait 3");
 
     /// <summary>What the last commands printed.</summary>
     public List<string> Shown { get; private set; }
