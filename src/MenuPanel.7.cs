@@ -18,9 +18,10 @@ public partial class MenuPanel : MonoBehaviour {
         Kali = int.Parse(lbKali);
         // AUTO LEFT
         if (lbKodeJP == "B") { // cek JP full atau belum
-            // lbType picks the hand from 10 down to 1. Any other value matches no branch, so
-            // nothing is paid and no next tick is scheduled.
-            int iType = int.Parse(lbType); // cek winning type
+            // The hand from 10 down to 1: lbType once a jackpot sweep has set it, else the scans'
+            // bType. Any other value matches no branch, so nothing is paid and no next tick is
+            // scheduled.
+            int iType = int.Parse(lbType == "0" ? bType : lbType); // cek winning type
             if (iType == 10) { // 10 royal flush jp
                 // Each stage ends only when its counter reads exactly 0. A stage whose counter
                 // starts below 0 never reaches the finish path.

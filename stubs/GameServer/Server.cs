@@ -173,8 +173,14 @@ public sealed class Server
             case "exitlogin": Free(Dec(f, "port")); return Enc("CLOSE");
             case "cekportlogin": return Held(Dec(f, "port")) ? "1" : "0";
             case "cekport":
+            {
                 if (!Held(Dec(f, "port"))) return "0";
-                return Cari(Dec(f, "user"))?.Kiriman == true ? "2" : "1";
+                // A delivery is told once; the deposit check that follows fetches it.
+                Akun a = Cari(Dec(f, "user"));
+                if (a == null || !a.Kiriman) return "1";
+                a.Kiriman = false;
+                return "2";
+            }
             case "cekpesan": return options.Chat && chatted.Add(Dec(f, "user")) ? "1" : "0";
             case "login": return Login(f);
             case "registrasi": return Registrasi(f);
@@ -213,7 +219,8 @@ public sealed class Server
             case "awalmain": return AwalMain(Dec(f, "user"));
             case "refresh": return AkhirRonde(f, Dec(f, "win"), null);
             case "refreshwin":
-                winners.Add(Dec(f, "keterangan"));
+                // The running text's reply is '#'-separated, so the winner's line carries none.
+                winners.Add(Dec(f, "keterangan").Replace("#", "-"));
                 return AkhirRonde(f, Dec(f, "coinmenang"), Dec(f, "status"));
             case "gantikartu":
             {
@@ -303,7 +310,6 @@ public sealed class Server
         a.Deposit += a.KirimanDeposit;
         a.Cashback += a.KirimanCashback;
         a.KirimanDeposit = a.KirimanCashback = 0;
-        a.Kiriman = false;
         return Enc(kiriman);
     }
 

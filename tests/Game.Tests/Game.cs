@@ -62,6 +62,31 @@ public sealed class Game : IDisposable
         return Shown;
     }
 
+    /// <summary>Registers and logs in, into GameplayScreen.</summary>
+    public List<string> Enter(string user, string rekening = "1234567890")
+    {
+        Register(user, "rahasia", rekening);
+        Run("hide LoginScript.RegistrasiCanvas");
+        return Login(user, "rahasia");
+    }
+
+    /// <summary>Confirms a deposit at the bank and waits for its delivery.</summary>
+    public List<string> Deposit(string rupiah) => Run(
+        "show BankScript", "show BankScript.CanvasKonfirmasiDeposit", "click BankScript.KonfirmasiDeposit",
+        "type BankScript.NilaiRupiahKonfirmasiDeposit " + rupiah, "click BankScript.KirimKonfirmasiDeposit", "wait 7");
+
+    /// <summary>Opens the room's tables and sits at the n-th.</summary>
+    public List<string> Sit(string room, int n) => Run("show AllTable", "click AllTable.ActivateWindow" + room, "click TableDetail#" + n + ".SelectMeja");
+
+    /// <summary>A request to the server that the client doesn't make, as another party would.</summary>
+    public string Post(string endpoint, params string[] fields)
+    {
+        var form = new Dictionary<string, string>();
+        for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = AESEncrypt.Encrypt(fields[i + 1]);
+        using var http = new HttpClient();
+        return http.PostAsync("http://localhost:" + server.Port + "/" + endpoint, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+    }
+
     public static T Get<T>(int n = 0) where T : MonoBehaviour =>
         Host.Objects.SelectMany(g => g.GetComponents<T>()).Skip(n).First();
 
