@@ -78,6 +78,17 @@ public sealed class Game : IDisposable
     /// <summary>Opens the room's tables and sits at the n-th.</summary>
     public List<string> Sit(string room, int n) => Run("show AllTable", "click AllTable.ActivateWindow" + room, "click TableDetail#" + n + ".SelectMeja");
 
+    /// <summary>Enters with a delivered deposit and sits at the room's n-th table.</summary>
+    public List<string> Seat(string room, int n, string rupiah = "500000")
+    {
+        Enter("andi");
+        Deposit(rupiah);
+        return Sit(room, n);
+    }
+
+    /// <summary>Bets all four lines, each after the cards of the one before are out.</summary>
+    public List<string> BetAll() => Run("click MenuPanel.bet", "wait 1", "click MenuPanel.bet", "click MenuPanel.bet", "click MenuPanel.bet", "wait 1");
+
     /// <summary>A request to the server that the client doesn't make, as another party would.</summary>
     public string Post(string endpoint, params string[] fields)
     {
@@ -93,5 +104,9 @@ public sealed class Game : IDisposable
     public static object Field(object owner, string name) =>
         owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
 
-    public void Dispose() => server.Stop();
+    public void Dispose()
+    {
+        Host.Reset();
+        server.Stop();
+    }
 }
