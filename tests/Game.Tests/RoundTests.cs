@@ -146,3 +146,86 @@ public class RoundTests
         Assert.Contains("MenuPanel.Kartu[1] sprite MenuPanel.club[2]", game.Shown);
     }
 }
+
+public class RoundRuleTests
+{
+    private const string Lose = "c2d5h9sJc4d7hK X 24";
+    private const string FourOfAKind = "c9d9h9s9dKc2h5 4K 67";
+
+    private static MenuPanel Menu => MenuPanel.instance;
+
+    [Theory]
+    [InlineData(true, "5", "95")]
+    [InlineData(false, "0", "0")]
+    public void ABetTakesItsShareFromCashbackWhileThereIsAnyElseAllFromCredit(bool cashback, string credit, string left)
+    {
+        using var game = new Game(null, Lose);
+        if (cashback)
+        {
+            game.Enter("andi");
+            game.Deposit("100000");
+        }
+        else
+        {
+            game.Register("andi", "rahasia", "111");
+            game.Run("hide LoginScript.RegistrasiCanvas");
+            game.Enter("budi", "222");
+            game.Deposit("100000");
+            game.Run("show BankScript", "show BankScript.CanvasTransferDeposit", "click BankScript.PenerimaDeposit", "choose BankScript.NamaPenerimaTransferDeposit ANDI",
+                "type BankScript.TransferSaldoDeposit 1000", "type BankScript.PasswordTransferDeposit rahasia", "click BankScript.KirimTransferDeposit");
+            game.Restart();
+            game.Login("andi", "rahasia");
+        }
+        game.Sit("50c", 0);
+        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.bet");
+
+        Assert.Equal(("50", credit, left), (Menu.BetSatu.text, Menu.AngkaCredit.text, Menu.AngkaCashback.text));
+    }
+
+    [Fact]
+    public void EachHundredBetRaisesTheTopBonusesByOne()
+    {
+        using var game = new Game(null, Lose);
+        game.Seat("50c", 0);
+        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.CoinPlus", "click MenuPanel.bet");
+        Assert.Equal("400", Menu.NilaiBonusRoyalFlush.text);
+
+        game.Run("wait 1", "click MenuPanel.bet");
+        Assert.Equal(new[] { "401", "201", "101", "51" },
+            new[] { Menu.NilaiBonusRoyalFlush.text, Menu.NilaiBonus5ofAKing.text, Menu.NilaiBonusStraightFlush.text, Menu.NilaiBonus4ofAKing.text });
+        Assert.Equal("0", Game.Field(Menu, "lbABonus"));
+    }
+
+    [Theory]
+    [InlineData("10c", 9, 11)]
+    [InlineData("20c", 18, 22)]
+    public void TheSmallRoomsPayTheirPayoutAtTheirOwnRate(string room, int least, int most)
+    {
+        using var game = new Game(null, FourOfAKind, Lose);
+        game.Seat(room, 0);
+        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait 4.5");
+        Assert.Equal("0", Menu.NilaiBonus4ofAKing.text);
+        int paid = int.Parse(Menu.AngkaCredit.text);
+
+        game.Run("wait 1");
+        Assert.InRange(int.Parse(Menu.AngkaCredit.text) - paid, least, most);
+    }
+
+    [Theory]
+    [InlineData(4, true)]
+    [InlineData(3, false)]
+    public void InTheBigRoomsEqualBetsDrainTheMasterBonusBeforeThePayout(int lines, bool master)
+    {
+        using var game = new Game(null, FourOfAKind, Lose);
+        game.Seat("50c", 0);
+        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.CoinPlus", "click MenuPanel.CoinPlus", "click MenuPanel.CoinPlus", "click MenuPanel.CoinPlus");
+        game.Run("click MenuPanel.bet", "wait 1", "click MenuPanel.bet", "click MenuPanel.bet");
+        game.Run(lines == 4 ? "click MenuPanel.bet" : "click MenuPanel.deal", "wait 6");
+        string bonus = Menu.NilaiBonus.text, payout = Menu.NilaiAKingOf4.text;
+
+        game.Run("wait 1");
+        Assert.Equal("0", Menu.NilaiBonus4ofAKing.text);
+        Assert.Equal(master, Menu.NilaiBonus.text != bonus);
+        Assert.Equal(master, Menu.NilaiAKingOf4.text == payout);
+    }
+}
