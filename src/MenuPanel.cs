@@ -32,7 +32,7 @@ public partial class MenuPanel : MonoBehaviour
     public string bSatu = "", bDua = "", bTiga = "", bEmpat = "", bLima = "", bEnam = "", bTujuh = "";
     public string eData = "", bPlay = "0", lbKali = "1";
     public bool WinMusic, FlashAktif = true;
-    // Round state, each starting at the value that TimerRefresh and ResetHistori put back.
+    // Round state, each starting at the value that the code resets it to where it does.
     private string bKlik = "0", bMouse = "0", eScan = "1", eBet = "", bType = "0", lbType = "0", lbKodeJP = "B",
         eStatus = "B", eStatusJP = "JP B", lbGantiColok = "TDK", lbABonus = "0", lbKecil = "", keterangan = "";
     private string lbTimer = "0", bTimer = "0", lbTimerJP = "0", lbTimerTakeCoinWin = "0", lbJPnya = "0";

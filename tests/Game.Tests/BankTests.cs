@@ -76,7 +76,6 @@ public class BankTests
     {
         using var game = new Game();
         game.Register("budi", "rahasia", "222");
-        game.Run("hide LoginScript.RegistrasiCanvas");
         game.Enter("andi");
         game.Deposit("500000");
         game.Run("show BankScript", "show BankScript.Canvas" + kind + "Deposit",
@@ -93,7 +92,6 @@ public class BankTests
     {
         using var game = new Game();
         game.Register("budi", "rahasia", "222");
-        game.Run("hide LoginScript.RegistrasiCanvas");
         game.Enter("andi");
         game.Deposit("500000");
         game.Run("show BankScript", "show BankScript.CanvasTransferDeposit", "click BankScript.PenerimaDeposit");

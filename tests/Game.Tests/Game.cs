@@ -41,11 +41,12 @@ public sealed class Game : IDisposable
         return Shown = Session.Start();
     }
 
+    /// <summary>Registers, then leaves the form as its go-to-login button does.</summary>
     public List<string> Register(string user, string password, string rekening = "1234567890") => Run(
         "click LoginScript.ScreenRegistrasiPortrait", "type RegistrasiLoginScript.username " + user,
         "type RegistrasiLoginScript.password " + password, "type RegistrasiLoginScript.namarekening " + user,
         "type RegistrasiLoginScript.nomerrekening " + rekening, "type RegistrasiLoginScript.nomerhandphone 0811",
-        "click RegistrasiLoginScript.CekRegistrasi");
+        "click RegistrasiLoginScript.CekRegistrasi", "hide LoginScript.RegistrasiCanvas");
 
     /// <summary>Logs in and waits out the loading bar, into GameplayScreen.</summary>
     public List<string> Login(string user, string password) => Run(
@@ -66,7 +67,6 @@ public sealed class Game : IDisposable
     public List<string> Enter(string user, string rekening = "1234567890")
     {
         Register(user, "rahasia", rekening);
-        Run("hide LoginScript.RegistrasiCanvas");
         return Login(user, "rahasia");
     }
 

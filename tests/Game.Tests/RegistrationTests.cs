@@ -72,7 +72,6 @@ public class RegistrationTests
         using var game = new Game();
 
         Assert.Contains("RegistrasiLoginScript.tombolGoToLogin on", game.Register("andi", "rahasia", "111"));
-        game.Run("hide LoginScript.RegistrasiCanvas");
         Assert.Contains("RegistrasiLoginScript.PesanPeringatanRegistrasi = \"Username sudah ada yang menggunakan\"", game.Register("andi", "rahasia", "222"));
         Assert.Contains("RegistrasiLoginScript.PesanPeringatanRegistrasi = \"Nomer rekening tidak bisa digunakan\"", game.Register("budi", "rahasia", "111"));
     }

@@ -168,7 +168,6 @@ public class RoundRuleTests
         else
         {
             game.Register("andi", "rahasia", "111");
-            game.Run("hide LoginScript.RegistrasiCanvas");
             game.Enter("budi", "222");
             game.Deposit("100000");
             game.Run("show BankScript", "show BankScript.CanvasTransferDeposit", "click BankScript.PenerimaDeposit", "choose BankScript.NamaPenerimaTransferDeposit ANDI",
