@@ -118,20 +118,21 @@ public sealed class Server
         }
         listener.Prefixes.Add("http://localhost:" + Port + "/");
         listener.Start();
-        Task.Run(Loop);
+        new Thread(Loop) { IsBackground = true }.Start();
         return this;
     }
 
     public void Stop() => listener.Close();
 
-    private async Task Loop()
+    // One request at a time, on a thread of its own.
+    private void Loop()
     {
         while (listener.IsListening)
         {
             HttpListenerContext context;
-            try { context = await listener.GetContextAsync(); }
+            try { context = listener.GetContext(); }
             catch (Exception) { return; }
-            string body = await new StreamReader(context.Request.InputStream).ReadToEndAsync();
+            string body = new StreamReader(context.Request.InputStream).ReadToEnd();
             string reply;
             try
             {
@@ -144,7 +145,8 @@ public sealed class Server
             }
             byte[] bytes = Encoding.UTF8.GetBytes(reply);
             context.Response.ContentType = "text/plain";
-            await context.Response.OutputStream.WriteAsync(bytes);
+            context.Response.KeepAlive = false;
+            context.Response.OutputStream.Write(bytes);
             context.Response.Close();
         }
     }
