@@ -107,7 +107,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop;
 
         public bool isPlaying { get; private set; }
 

@@ -31,8 +31,6 @@ namespace UnityEngine
             GameObject go = target as GameObject ?? ((Component)target).gameObject;
             go.transform.root.gameObject.persistent = true;
         }
-
-        public override string ToString() => name;
     }
 
     public sealed class GameObject : Object
