@@ -89,6 +89,9 @@ public sealed class Game : IDisposable
     /// <summary>Bets all four lines, each after the cards of the one before are out.</summary>
     public List<string> BetAll() => Run("click MenuPanel.bet", "wait 1", "click MenuPanel.bet", "click MenuPanel.bet", "click MenuPanel.bet", "wait 1");
 
+    /// <summary>Bets the first line and deals the rest, then lets that much time pass.</summary>
+    public List<string> BetAndDeal(string seconds) => Run("click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait " + seconds);
+
     /// <summary>A request to the server that the client doesn't make, as another party would.</summary>
     public string Post(string endpoint, params string[] fields)
     {

@@ -28,9 +28,7 @@ public class PlayScreenTests
     public void ASavedTableComesBackAsSaved()
     {
         using var game = new Game(null, Lose);
-        game.Enter("andi");
-        game.Deposit("500000");
-        game.Sit("50c", 1);
+        game.Seat("50c", 1);
         game.Run("click MenuPanel.CoinPlus", "click MenuPanel.bet", "wait 1");
         game.Restart();
         game.Login("andi", "rahasia");
@@ -46,10 +44,10 @@ public class PlayScreenTests
     public void TheRunningTextScrollsComesBackAndAWinnersLinePlaysItsSound()
     {
         using var game = new Game(null, StraightFlush, Lose);
-        game.Enter("andi");
-        game.Deposit("500000");
-        game.Sit("10c", 0);
-        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait 8", "click MenuPanel.bet");
+        game.Seat("10c", 0);
+        game.Run("click MenuPanel.CoinPlus");
+        game.BetAndDeal("8");
+        game.Run("click MenuPanel.bet");
 
         Assert.Contains("MenuPanel.TextBerjalan = \"DEPOSIT DAN PENARIKAN DILAYANI 24 JAM\"", game.Run("wait 12"));
         game.Run("wait 12");
@@ -71,10 +69,10 @@ public class PlayScreenTests
     public void ARoomListsItsTablesInReusedRowsAndMarksTheCurrentRoom()
     {
         using var game = new Game(null, StraightFlush, Lose);
-        game.Enter("andi");
-        game.Deposit("500000");
-        game.Sit("x2", 2);
-        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait 8", "click MenuPanel.bet", "wait 1");
+        game.Seat("x2", 2);
+        game.Run("click MenuPanel.CoinPlus");
+        game.BetAndDeal("8");
+        game.Run("click MenuPanel.bet", "wait 1");
         game.Run("show AllTable", "click AllTable.ActivateWindowx2");
 
         Assert.Contains("AllTable.Mejax2Image sprite AllTable.Mejax2Sprites[1]", game.Shown);
@@ -140,10 +138,9 @@ public class PlayScreenTests
     public void TheHistoryListsTheTablesRoundsAndAClickShowsAndMarksOne()
     {
         using var game = new Game(null, Lose, Lose);
-        game.Enter("andi");
-        game.Deposit("500000");
-        game.Sit("10c", 1);
-        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait 4");
+        game.Seat("10c", 1);
+        game.Run("click MenuPanel.CoinPlus");
+        game.BetAndDeal("4");
         game.Run("show AllTable", "click AllTable.ActivateWindow10c", "click TableDetail#1.SelectHistory");
 
         Assert.Contains("TableHistory#0.text = \"1. X\"", game.Shown);

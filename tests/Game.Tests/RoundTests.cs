@@ -71,7 +71,8 @@ public class RoundTests
     {
         using var game = new Game(null, FourOfAKind, Lose);
         game.Seat("10c", 0);
-        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait 3");
+        game.Run("click MenuPanel.CoinPlus");
+        game.BetAndDeal("3");
 
         Assert.Contains(game.Shown, line => line.StartsWith("sound DataGlobal.Win4kStrf5k"));
         game.Run("wait 1");
@@ -88,9 +89,10 @@ public class RoundTests
     {
         using var game = new Game(null, Lose, Jackpot, Lose);
         game.Seat("50c", 0);
-        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait 4");
+        game.Run("click MenuPanel.CoinPlus");
+        game.BetAndDeal("4");
         Assert.Equal("J4K", Game.Field(Menu, "lbKodeJP"));
-        game.Run("click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait 3");
+        game.BetAndDeal("3");
 
         Assert.Contains("MenuPanel.JP on", game.Shown);
         Assert.Contains("sound DataGlobal.JpTing", game.Shown);
@@ -107,7 +109,8 @@ public class RoundTests
     {
         using var game = new Game(null, Lose, FullHouseOfAces, Flush);
         game.Seat("10c", 0);
-        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait 4");
+        game.Run("click MenuPanel.CoinPlus");
+        game.BetAndDeal("4");
         Assert.Equal(("A", "3"), (Game.Field(Menu, "Colok1"), Game.Field(Menu, "Colok2")));
         game.Run("click MenuPanel.UbahColok");
 
@@ -127,9 +130,10 @@ public class RoundTests
     {
         using var game = new Game(null, Lose, FullHouseOfAces, Lose);
         game.Seat("10c", 0);
-        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.CoinPlus", "click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait 4");
+        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.CoinPlus");
+        game.BetAndDeal("4");
         if (colok != "A") game.Run("click MenuPanel.UbahColok");
-        game.Run("click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait 3");
+        game.BetAndDeal("3");
 
         Assert.Contains(game.Shown, line => line.StartsWith(shown));
     }
@@ -202,7 +206,8 @@ public class RoundRuleTests
     {
         using var game = new Game(null, FourOfAKind, Lose);
         game.Seat(room, 0);
-        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait 4.5");
+        game.Run("click MenuPanel.CoinPlus");
+        game.BetAndDeal("4.5");
         Assert.Equal("0", Menu.NilaiBonus4ofAKing.text);
         int paid = int.Parse(Menu.AngkaCredit.text);
 
