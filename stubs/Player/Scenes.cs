@@ -2,7 +2,6 @@
 // which GameObject and which start hidden, the objects that several fields share, the prefabs, the
 // registration's bank list, the onValueChanged listeners the scripts are written for and the play
 // screen's starting texts. The engine stand-in wires every other field.
-using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -29,11 +28,7 @@ public static class Scenes
 
     private static T Field<T>(MonoBehaviour owner, string field) where T : UnityEngine.Object => (T)Host.Field(owner, field);
 
-    private static void Share(MonoBehaviour owner, string field, object value)
-    {
-        for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)?.SetValue(owner, value);
-    }
+    private static void Share(MonoBehaviour owner, string field, object value) => Host.FieldOf(owner, field).SetValue(owner, value);
 
     private static void Hide(MonoBehaviour owner, params string[] fields)
     {

@@ -9,7 +9,6 @@ namespace Player;
 
 public sealed class Session
 {
-    private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
     private static readonly Dictionary<string, string> Defaults = new() { ["active"] = "on", ["text"] = "", ["sprite"] = "none", ["button"] = "enabled" };
 
     private readonly Dictionary<(GameObject, string), string> seen = new();
@@ -111,15 +110,8 @@ public sealed class Session
         return dot < 0 ? (Script(target), null) : (Script(target[..dot]), target[(dot + 1)..]);
     }
 
-    private static object Field(MonoBehaviour script, string name)
-    {
-        for (System.Type type = script.GetType(); type != null; type = type.BaseType)
-        {
-            FieldInfo field = type.GetField(name, Any);
-            if (field != null) return field.GetValue(script);
-        }
-        throw new ArgumentException(script.GetType().Name + " has no field " + name);
-    }
+    private static object Field(MonoBehaviour script, string name) =>
+        (Host.FieldOf(script, name) ?? throw new ArgumentException(script.GetType().Name + " has no field " + name)).GetValue(script);
 
     private static void Click(string target, string arg)
     {

@@ -1,4 +1,3 @@
-using System.Reflection;
 using GameServer;
 using Player;
 using UnityEngine;
@@ -104,8 +103,7 @@ public sealed class Game : IDisposable
     public static T Get<T>(int n = 0) where T : MonoBehaviour =>
         Host.Objects.SelectMany(g => g.GetComponents<T>()).Skip(n).First();
 
-    public static object Field(object owner, string name) =>
-        owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+    public static object Field(object owner, string name) => Host.FieldOf(owner, name).GetValue(owner);
 
     public void Dispose()
     {
