@@ -58,7 +58,8 @@ public partial class MenuPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Coin in: one bet's worth, bPlay credits at lbKali deposit each, or what deposit is left.
+    /// Coin in: one bet's worth, bPlay credits at lbKali deposit each, or what deposit is left. The
+    /// table is readied to play (Hidup), which stops the flash.
     /// </summary>
     public void CoinPlus()
     {
@@ -69,11 +70,12 @@ public partial class MenuPanel : MonoBehaviour
         AngkaCredit.text = Convert.ToString(int.Parse(AngkaCredit.text) + coin);
         OnOffCoinInOut();
         OnOffTombolBetCollect();
+        Hidup();
         masukKartu();
     }
 
     /// <summary>
-    /// Coin out: all credit back to deposit, at lbKali deposit each.
+    /// Coin out: all credit back to deposit, at lbKali deposit each; with no credit the flash runs.
     /// </summary>
     public void CoinMinus()
     {
@@ -82,6 +84,10 @@ public partial class MenuPanel : MonoBehaviour
         AngkaCredit.text = "0";
         OnOffCoinInOut();
         OnOffTombolBetCollect();
+        if (!IsInvoking("KartuFlash"))
+        {
+            Mati();
+        }
         masukKartu();
     }
 

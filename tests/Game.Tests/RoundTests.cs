@@ -22,8 +22,8 @@ public class RoundTests
         using var game = new Game(null, Lose);
         game.Seat("x10", 0, "100000");
 
-        Assert.Equal(new[] { "MenuPanel.AngkaDeposit = \"500\"", "MenuPanel.AngkaCredit = \"50\"", "MenuPanel.TombolCoinMinus enabled", "MenuPanel.TombolBetCollect enabled" },
-            game.Run("click MenuPanel.CoinPlus"));
+        Assert.Equal(new[] { "MenuPanel.AngkaDeposit = \"500\"", "MenuPanel.AngkaCredit = \"50\"", "MenuPanel.TombolCoinMinus enabled", "MenuPanel.TombolBetCollect enabled",
+            "MenuPanel.ImageTombolBet sprite MenuPanel.ImageTombolBetSprites[0]" }, game.Run("click MenuPanel.CoinPlus"));
         Assert.Contains("MenuPanel.TombolCoinPlus disabled", game.Run("click MenuPanel.CoinPlus"));
         Assert.Equal("100", Menu.AngkaCredit.text);
         game.Run("click MenuPanel.CoinMinus");
@@ -139,15 +139,18 @@ public class RoundTests
     }
 
     [Fact]
-    public void TheAttractFlashRunsWhileTheFirstLineIsUnbetAndStopsOnABet()
+    public void TheAttractFlashRunsWithNoCreditStopsOnCoinInAndReturnsOnCoinOut()
     {
         using var game = new Game(null, Lose);
         game.Seat("10c", 0);
 
-        Assert.Contains("MenuPanel.Kartu[1] sprite MenuPanel.joker[1]", game.Run("wait 1"));
-        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.bet");
-        Assert.False(Menu.IsInvoking("KartuFlash"));
-        Assert.Contains("MenuPanel.Kartu[1] sprite MenuPanel.club[2]", game.Shown);
+        Assert.Contains("MenuPanel.Kartu[1] sprite MenuPanel.joker[1]", game.Run("wait 1.2"));
+        game.Run("click MenuPanel.CoinPlus");
+        var round = game.Run("click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait 1");
+        Assert.Contains("MenuPanel.Kartu[1] sprite MenuPanel.club[2]", round);
+        Assert.DoesNotContain("MenuPanel.Kartu[1] sprite none", round);
+        game.Run("wait 3", "click MenuPanel.CoinMinus");
+        Assert.Contains("MenuPanel.Kartu[1] sprite MenuPanel.joker[1]", game.Run("wait 2"));
     }
 }
 
