@@ -260,6 +260,7 @@ public sealed class Server
         if (a == null) return "unknownuser";
         if (options.Blocked.Contains(a.Username)) return "payah";
         if (a.Password != Dec(f, "password")) return "unknownpassword";
+        chatted.Remove(Dec(f, "ip"));
         return a.Deposit + ">" + a.Cashback + ">" + a.Presentase;
     }
 

@@ -25,6 +25,16 @@ public class PlayScreenTests
     }
 
     [Fact]
+    public void AMessageWaitingAtLoginOpensThePlayScreensChat()
+    {
+        using var game = new Game(new[] { "--chat" });
+        game.Register("andi", "rahasia");
+        game.Run("wait 1", "click LoginScript.TutupChatting");
+
+        Assert.Contains("MenuPanel.ChatCanvas on", game.Login("andi", "rahasia").Concat(game.Run("wait 4")));
+    }
+
+    [Fact]
     public void ASavedTableComesBackAsSaved()
     {
         using var game = new Game(null, Lose);
