@@ -108,17 +108,13 @@ namespace UnityEngine
     {
         public AudioClip clip;
 
-        public bool isPlaying { get; private set; }
-
-        public void Play()
-        {
-            isPlaying = true;
-            Host.Events.Add("sound " + clip?.name);
-        }
+        public void Play() => Host.Events.Add("sound " + clip?.name);
 
         public void PlayOneShot(AudioClip one) => Host.Events.Add("sound " + one?.name);
 
-        public void Stop() => isPlaying = false;
+        public void Stop()
+        {
+        }
     }
 
     public static class JsonUtility
@@ -153,9 +149,6 @@ namespace UnityEngine
 
     public sealed class Coroutine : YieldInstruction
     {
-        internal readonly Func<bool> isDone;
-
-        internal Coroutine(Func<bool> isDone) => this.isDone = isDone;
     }
 
     public class AsyncOperation : YieldInstruction

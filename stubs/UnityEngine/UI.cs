@@ -106,11 +106,7 @@ namespace UnityEngine.UI
 
         public bool isFocused => Host.focused == this;
 
-        public int caretPosition
-        {
-            get { return Math.Min(caret, m_Text.Length); }
-            set { caret = value; }
-        }
+        public int caretPosition => Math.Min(caret, m_Text.Length);
 
         /// <summary>
         /// The host's keyboard: one character typed at the caret. The first after focus replaces

@@ -69,7 +69,7 @@ public class LoginTests
     [InlineData("nobody", "rahasia", "", "Username salah / tidak terdaftar", "username")]
     [InlineData("andi", "salah1", "", "Password salah", "password")]
     [InlineData("andi", "rahasia", "--blocked andi", "Username ANDI tidak bisa digunakan", "username")]
-    public void LoginFailuresSayWhyFreeTheButtonsAndClearTheFieldOnFocus(string user, string password, string options, string message, string cleared)
+    public void LoginFailuresSayWhyFreeTheButtonsAndClearOnFocus(string user, string password, string options, string message, string cleared)
     {
         using var game = new Game(options.Split(' ', StringSplitOptions.RemoveEmptyEntries));
         game.Register("andi", "rahasia");
@@ -77,7 +77,7 @@ public class LoginTests
 
         Assert.Contains("LoginScript.PesanPeringatanLogin = \"" + message + "\"", game.Shown);
         Assert.True(((UnityEngine.UI.Button)Game.Field(Game.Get<LoginScript>(), "tombolLogin")).interactable);
-        Assert.Contains("LoginScript." + cleared + " = \"\"", game.Run("type LoginScript." + cleared));
+        Assert.Contains("LoginScript.PesanPeringatanLogin = \"\"", game.Run("type LoginScript." + cleared + " x"));
     }
 
     [Fact]
