@@ -163,13 +163,17 @@ public class AllTable : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("room", AESEncrypt.Encrypt(Room));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.PilihRoom, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.PilihRoom, form);
         yield return www.SendWebRequest();
 
-        meja = new MejaArray();
+        // A failed request reads as a room without tables.
+        meja = new MejaArray { meja = new MejaDetail[0] };
         // JsonUtility cannot read a top-level JSON array, so the reply must be an object whose
         // "meja" field holds the array. MejaDetail field names must match its keys.
-        meja = JsonUtility.FromJson<MejaArray>(www.downloadHandler.text);
+        if (www.result == UnityWebRequest.Result.Success)
+        {
+            meja = JsonUtility.FromJson<MejaArray>(www.downloadHandler.text);
+        }
 
         // Every pooled row is hidden first, so rows beyond this reply's table count stay hidden.
         foreach (TableDetail table in DetailTable)

@@ -145,7 +145,7 @@ public class GantiPasswordScript : MonoBehaviour
         form.AddField("passwordlama", AESEncrypt.Encrypt(PasswordLama.text));
         form.AddField("passwordbaru", AESEncrypt.Encrypt(PasswordBaru.text));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.GantiPassword, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.GantiPassword, form);
         yield return www.SendWebRequest();
 
         if (www.downloadHandler.text == "Success")
@@ -199,7 +199,7 @@ public class GantiPasswordScript : MonoBehaviour
         form.AddField("user", AESEncrypt.Encrypt(Username.text));
         form.AddField("password", AESEncrypt.Encrypt(PasswordLama.text));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPassword, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPassword, form);
         yield return www.SendWebRequest();
 
         // Only "0" counts as wrong; any other reply reveals and focuses the new-password field.

@@ -135,7 +135,8 @@ public class LoginScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Any reply other than "FULLTABLE" is taken as the port and passed to PlayGame.
+    /// Any reply other than "FULLTABLE" to a request that succeeded is taken as the port and passed
+    /// to PlayGame.
     /// </summary>
     IEnumerator CekFreePort()
     {
@@ -154,6 +155,10 @@ public class LoginScript : MonoBehaviour
         if (getdata == "FULLTABLE")
         {
             PeringatanLogin.instance.PopupText("Meja penuh, silahkan login lagi nanti");
+        }
+        else if (www.result != UnityWebRequest.Result.Success)
+        {
+            PeringatanLogin.instance.PopupText("Koneksi gagal, silahkan login lagi nanti");
         }
         else
         {
@@ -245,7 +250,8 @@ public class LoginScript : MonoBehaviour
 
         loading.SetActive(false);
 
-        // Replies outside the four known codes are taken as a port number.
+        // Replies outside the four known codes are taken as a port number, once the request has
+        // succeeded.
         if (getdata == "PLAYOLD")
         {
             StartCoroutine(CekWebsite(getdata));
@@ -261,6 +267,10 @@ public class LoginScript : MonoBehaviour
         else if (getdata == "TUTUP")
         {
             PeringatanLogin.instance.PopupText("Internet bolatangkas belum buka");
+        }
+        else if (www.result != UnityWebRequest.Result.Success)
+        {
+            PeringatanLogin.instance.PopupText("Koneksi gagal, silahkan login lagi nanti");
         }
         else
         {
@@ -330,8 +340,9 @@ public class LoginScript : MonoBehaviour
         StartCoroutine(TryLogin());
     }
     /// <summary>
-    /// Replies here are compared as plain text, not decrypted. The three known failures re-enable
-    /// the buttons that Login disabled.
+    /// Replies here are compared as plain text, not decrypted. The three known failures, a failed
+    /// request and a reply without three '>'-separated fields re-enable the buttons that Login
+    /// disabled.
     /// </summary>
     IEnumerator TryLogin()
     {
@@ -368,6 +379,14 @@ public class LoginScript : MonoBehaviour
         {
             PesanPeringatanLogin.text = "Username " + username.text.ToUpper() + " tidak bisa digunakan";
             LoginSalah = "Username";
+            tombolLogin.interactable = true;
+            tombolRegistrasi.interactable = true;
+            tombolChatting.interactable = true;
+            tombolExit.interactable = true;
+        }
+        else if (www.result != UnityWebRequest.Result.Success || www.downloadHandler.text.Split('>').Length < 3)
+        {
+            PesanPeringatanLogin.text = "Login gagal";
             tombolLogin.interactable = true;
             tombolRegistrasi.interactable = true;
             tombolChatting.interactable = true;
@@ -462,7 +481,7 @@ public class LoginScript : MonoBehaviour
 
         form.AddField("port", AESEncrypt.Encrypt(Port));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPortLogin, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPortLogin, form);
         yield return www.SendWebRequest();
 
         // A "0" reply for this port quits the app.
@@ -496,7 +515,7 @@ public class LoginScript : MonoBehaviour
 
         form.AddField("user", AESEncrypt.Encrypt(IPManager.GetIpv4()));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPesan, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekPesan, form);
         yield return www.SendWebRequest();
 
         // On "1" polling stops, the login form is cleared and hidden, and the chat opens in

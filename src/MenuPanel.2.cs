@@ -690,7 +690,7 @@ public partial class MenuPanel : MonoBehaviour
 				}
 				if (TutupColok1 == "")
 				{
-					TutupColok1 = "5712";
+					TutupColok1 = "57";
 				}
 				else if (TutupColok2 == "")
 				{
@@ -998,7 +998,7 @@ public partial class MenuPanel : MonoBehaviour
 		form.AddField("meja", AESEncrypt.Encrypt(Convert.ToString(int.Parse(Meja.text))));
 		form.AddField("user", AESEncrypt.Encrypt(Username.text));
 		form.AddField("colok", AESEncrypt.Encrypt(AngkaFull.text));
-		var uwr = UnityWebRequest.Post(DataStatic.UbahColok, form);
+		using var uwr = UnityWebRequest.Post(DataStatic.UbahColok, form);
 		var operation = uwr.SendWebRequest();
 		yield return operation;
 	}

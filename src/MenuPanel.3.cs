@@ -559,7 +559,7 @@ public partial class MenuPanel : MonoBehaviour
         Player.AddField("kali", AESEncrypt.Encrypt(lbKali));
         Player.AddField("bet", AESEncrypt.Encrypt(lSatu + lDua + lTiga + lEmpat + lLima + lEnam + lTujuh));
         Player.AddField("jp", AESEncrypt.Encrypt(Jp));
-        UnityWebRequest asu1 = UnityWebRequest.Post(DataStatic.MasukKartu, Player);
+        using UnityWebRequest asu1 = UnityWebRequest.Post(DataStatic.MasukKartu, Player);
         yield return asu1.SendWebRequest();
     }
 

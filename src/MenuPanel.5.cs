@@ -792,8 +792,15 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField("bet", AESEncrypt.Encrypt(bet.ToString()));
         form.AddField("namanya", AESEncrypt.Encrypt(namanya));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.RefreshWin, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.RefreshWin, form);
         yield return www.SendWebRequest();
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            // The report is sent again until the server answers it with the next hand.
+            yield return new WaitForSeconds(1f);
+            StartCoroutine(KirimDataWin(keterangan, status, data, tutup, awal, menang, akhir, bet, namanya));
+            yield break;
+        }
         string[] x = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
         if (x[0] == "KARTU")
         {

@@ -32,8 +32,15 @@ public partial class MenuPanel : MonoBehaviour
         form.AddField("win", AESEncrypt.Encrypt(menang.ToString()));
         form.AddField("bet", AESEncrypt.Encrypt(bet.ToString()));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.Refresh, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.Refresh, form);
         yield return www.SendWebRequest();
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            // The report is sent again until the server answers it with the next hand.
+            yield return new WaitForSeconds(1f);
+            StartCoroutine(KirimData(menang, bet));
+            yield break;
+        }
         string[] c = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
         if (c[0] == "KARTU")
         {
@@ -99,6 +106,12 @@ public partial class MenuPanel : MonoBehaviour
 
         UnityWebRequest www = UnityWebRequest.Post(DataStatic.GantiKartu, form);
         yield return www.SendWebRequest();
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            yield return new WaitForSeconds(1f);
+            StartCoroutine(step());
+            yield break;
+        }
         string[] c = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
         eData = c[1];
         DataGlobal.instance.Presentase = c[2];

@@ -219,13 +219,19 @@ public partial class MenuPanel : MonoBehaviour
     private IEnumerator getAnnouncement()
     {
         // Scrolling pauses while the request is pending. It resumes only after the new width is
-        // measured, so the wrap check in Update uses the width of the new text.
+        // measured, so the wrap check in Update uses the width of the new text; a failed request
+        // lets the old text scroll on, and the next wrap asks again.
         okToScroll = false;
         WWWForm form = new WWWForm();
         form.AddField("NoPeng", AESEncrypt.Encrypt(tempPengumuman.ToString()));
         form.AddField("NoWin", AESEncrypt.Encrypt(tempWinner.ToString()));
-        UnityWebRequest request = UnityWebRequest.Post(DataStatic.Pengumuman, form);
+        using UnityWebRequest request = UnityWebRequest.Post(DataStatic.Pengumuman, form);
         yield return request.SendWebRequest();
+        if (request.result != UnityWebRequest.Result.Success)
+        {
+            okToScroll = true;
+            yield break;
+        }
         // Three '#'-separated fields are expected. The two counters parsed here are sent back in
         // the next request.
         string[] parameter = AESEncrypt.Decrypt(request.downloadHandler.text).Split('#');
@@ -291,6 +297,7 @@ public partial class MenuPanel : MonoBehaviour
         {
             yield return delay;
         }
+        p.DestroyPing();
         CheckPing(ip);
     }
     #endregion
@@ -391,6 +398,12 @@ public partial class MenuPanel : MonoBehaviour
 
         UnityWebRequest www = UnityWebRequest.Post(DataStatic.CekDeposit, form);
         yield return www.SendWebRequest();
+        if (www.result != UnityWebRequest.Result.Success)
+        {
+            // The delivery is fetched again with the next port check.
+            CekKirimanDeposit = true;
+            yield break;
+        }
 
         string[] kiriman = AESEncrypt.Decrypt(www.downloadHandler.text).Split('>');
         KirimanDeposit = int.Parse(kiriman[0]);
@@ -508,6 +521,12 @@ public partial class MenuPanel : MonoBehaviour
     {
         UnityWebRequest request = UnityWebRequest.Get(DataStatic.CekTanggal);
         yield return request.SendWebRequest();
+        if (request.result != UnityWebRequest.Result.Success)
+        {
+            yield return new WaitForSeconds(1f);
+            StartCoroutine(CekTanggal());
+            yield break;
+        }
 
         string[] parameter = AESEncrypt.Decrypt(request.downloadHandler.text).Split('>');
 
@@ -527,6 +546,12 @@ public partial class MenuPanel : MonoBehaviour
 
         UnityWebRequest request = UnityWebRequest.Post(DataStatic.AwalMain, form);
         yield return request.SendWebRequest();
+        if (request.result != UnityWebRequest.Result.Success)
+        {
+            yield return new WaitForSeconds(1f);
+            StartCoroutine(AwalMain());
+            yield break;
+        }
         // The raw body is compared before decrypting. The literal "null" sends the player to the
         // first-message screen with Big/Small disabled, and no table data is read.
         if (request.downloadHandler.text == "null")

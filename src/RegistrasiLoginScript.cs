@@ -197,6 +197,11 @@ public class RegistrasiLoginScript : MonoBehaviour
                             username.text = username.text.Substring(0, username.caretPosition - 1) + username.text.Substring(username.caretPosition);
                         }
                     }
+                    // Any other character but an ASCII letter or digit is removed there too.
+                    else if (username.caretPosition > 0 && !"0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz".Contains(username.text.Substring(username.caretPosition - 1, 1)))
+                    {
+                        username.text = username.text.Substring(0, username.caretPosition - 1) + username.text.Substring(username.caretPosition);
+                    }
                 }
                 else
                 {
@@ -476,6 +481,11 @@ public class RegistrasiLoginScript : MonoBehaviour
             PesanPeringatanRegistrasi.text = "Nomer handphone belum diisi";
             return;
         }
+        else if (bank.options[bank.value].text == "LAINNYA" && namabank.text.Length == 0)
+        {
+            PesanPeringatanRegistrasi.text = "Nama bank belum diisi";
+            return;
+        }
         else
         {
             string CekBank;
@@ -522,7 +532,7 @@ public class RegistrasiLoginScript : MonoBehaviour
         form.AddField("email", AESEncrypt.Encrypt(_email));
         form.AddField("refrensi", AESEncrypt.Encrypt("Tidak ada"));
 
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.Registrasi, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.Registrasi, form);
 
         yield return www.SendWebRequest();
 

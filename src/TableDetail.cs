@@ -43,8 +43,12 @@ public class TableDetail : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("user", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.Username).text));
         form.AddField("meja", AESEncrypt.Encrypt(meja.text));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukMeja, form); //post button meja di panel meja
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukMeja, form); //post button meja di panel meja
         yield return www.SendWebRequest();
+        if(www.result != UnityWebRequest.Result.Success){ //request gagal, tidak ada data meja
+            PeringatanPlay.instance.PopupText("GAGAL MASUK MEJA\nSILAHKAN COBA LAGI");
+            yield break;
+        }
         string[] D = www.downloadHandler.text.Split(new[] { ">" }, StringSplitOptions.None);
 
         if(AESEncrypt.Decrypt(D[1]) != ""){ //kalo nama meja gk kosong
@@ -223,7 +227,7 @@ public class TableDetail : MonoBehaviour
         form.AddField("user", AESEncrypt.Encrypt(user));
         form.AddField("meja", AESEncrypt.Encrypt(meja));
         form.AddField("room", AESEncrypt.Encrypt(room));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukTipe, form);
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukTipe, form);
         yield return www.SendWebRequest();
     }
 
@@ -263,7 +267,7 @@ public class TableDetail : MonoBehaviour
         form.AddField("kali", AESEncrypt.Encrypt(MenuPanel.instance.lbKali)); // kali = payout, x2/x5/x10/dst
         form.AddField("bet", AESEncrypt.Encrypt(MenuPanel.instance.lSatu + MenuPanel.instance.lDua + MenuPanel.instance.lTiga + MenuPanel.instance.lEmpat + MenuPanel.instance.lLima + MenuPanel.instance.lEnam + MenuPanel.instance.lTujuh)); //nilai total line yg dipertaruhkan
         form.AddField("jp", AESEncrypt.Encrypt("B"));
-        UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukKartu, form); //post nilai keseluruhan
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukKartu, form); //post nilai keseluruhan
         yield return www.SendWebRequest();
 }
 }

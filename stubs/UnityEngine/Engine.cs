@@ -134,6 +134,10 @@ namespace UnityEngine
         }
 
         public bool isDone => Host.frameCount > frame;
+
+        public void DestroyPing()
+        {
+        }
     }
 
     public class YieldInstruction

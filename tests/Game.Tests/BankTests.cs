@@ -31,6 +31,21 @@ public class BankTests
     }
 
     [Fact]
+    public void ADeliveryWhoseCheckGetsNoReplyArrivesWithTheNextCheck()
+    {
+        using var game = new Game();
+        game.Enter("andi");
+        game.Run("show BankScript", "show BankScript.CanvasKonfirmasiDeposit", "click BankScript.KonfirmasiDeposit",
+            "type BankScript.NilaiRupiahKonfirmasiDeposit 500000", "click BankScript.KirimKonfirmasiDeposit");
+        while (!(bool)Game.Field(Menu, "CekKirimanDeposit")) game.Run("wait 0.5");
+        game.Offline(true);
+        game.Run("wait 3");
+        game.Offline(false);
+
+        Assert.Contains("MenuPanel.AngkaDeposit = \"5000\"", game.Run("wait 4"));
+    }
+
+    [Fact]
     public void DepositCoinsStartAt100000RupiahAndEmptyFieldsAreRefused()
     {
         using var game = new Game();

@@ -91,6 +91,9 @@ public sealed class Game : IDisposable
     /// <summary>Bets the first line and deals the rest, then lets that much time pass.</summary>
     public List<string> BetAndDeal(string seconds) => Run("click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait " + seconds);
 
+    /// <summary>Cuts the client off from the server, as a network failure does, or joins it again.</summary>
+    public void Offline(bool off) => DataStatic.Server = off ? "http://localhost:1/" : "http://localhost:" + server.Port + "/";
+
     /// <summary>A request to the server that the client doesn't make, as another party would.</summary>
     public string Post(string endpoint, params string[] fields)
     {

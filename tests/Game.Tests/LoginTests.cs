@@ -81,6 +81,18 @@ public class LoginTests
     }
 
     [Fact]
+    public void ALoginWithoutAReplySaysItFailedAndFreesTheButtons()
+    {
+        using var game = new Game();
+        game.Register("andi", "rahasia");
+        game.Offline(true);
+        game.Run("type LoginScript.username andi", "type LoginScript.password rahasia", "click LoginScript.Login");
+
+        Assert.Contains("LoginScript.PesanPeringatanLogin = \"Login gagal\"", game.Shown);
+        Assert.True(((UnityEngine.UI.Button)Game.Field(Game.Get<LoginScript>(), "tombolLogin")).interactable);
+    }
+
+    [Fact]
     public void EmptyLoginFieldsAreRefusedInOrderAndTheNextFocusClearsTheMessage()
     {
         using var game = new Game();

@@ -66,6 +66,32 @@ public class PlayScreenTests
     }
 
     [Fact]
+    public void TheRunningTextScrollsOnThroughAnAnnouncementWithoutAReply()
+    {
+        using var game = new Game();
+        game.Enter("andi");
+        game.Offline(true);
+        game.Run("wait 12");
+        game.Offline(false);
+
+        Assert.Contains("MenuPanel.TextBerjalan = \"DEPOSIT DAN PENARIKAN DILAYANI 24 JAM\"", game.Run("wait 12"));
+    }
+
+    [Fact]
+    public void ThePlayScreenAsksAgainUntilItsStartIsAnswered()
+    {
+        using var game = new Game();
+        game.Register("andi", "rahasia");
+        game.Run("type LoginScript.username andi", "type LoginScript.password rahasia", "click LoginScript.Login");
+        game.Offline(true);
+        game.Run("wait 3");
+        game.Offline(false);
+
+        Assert.Contains("MenuPanel.PesanPertamaText = \"SELAMAT DATANG ANDI, SILAHKAN PILIH ROOM DAN MEJA\"", game.Run("wait 2"));
+        Assert.False(((GameObject)Game.Field(MenuPanel.instance, "loading")).activeSelf);
+    }
+
+    [Fact]
     public void TheSeatCheckQuitsWhenTheSeatIsGone()
     {
         using var game = new Game();
@@ -108,6 +134,21 @@ public class PlayScreenTests
         if (credit) game.Run("click MenuPanel.CoinPlus");
 
         Assert.Contains("PeringatanPlay.textTMP = \"" + warning + "\"", game.Sit("10c", 1));
+    }
+
+    [Fact]
+    public void WithoutARoomsReplyItShowsNoTablesAndSittingWithoutAReplySaysItFailed()
+    {
+        using var game = new Game();
+        game.Enter("andi");
+        game.Deposit("500000");
+        game.Run("show AllTable", "click AllTable.ActivateWindow10c");
+        game.Offline(true);
+
+        Assert.Contains("PeringatanPlay.textTMP = \"GAGAL MASUK MEJA\\nSILAHKAN COBA LAGI\"", game.Run("click TableDetail#0.SelectMeja"));
+        Assert.Equal("", MenuPanel.instance.Meja.text);
+        Assert.Contains("TableDetail#0 off", game.Run("click AllTable.ActivateWindow20c"));
+        Assert.False(((GameObject)Game.Field(AllTable.instance, "loading")).activeSelf);
     }
 
     [Fact]

@@ -56,14 +56,18 @@ public class RegistrationTests
     }
 
     [Fact]
-    public void LainnyaSwapsTheListForAFreeTextBankName()
+    public void LainnyaSwapsTheListForAFreeTextBankNameThatMustBeFilled()
     {
         using var game = new Game();
         game.Run("click LoginScript.ScreenRegistrasiPortrait", "choose RegistrasiLoginScript.bank LAINNYA");
 
         Assert.Contains("RegistrasiLoginScript.bank off", game.Shown);
         Assert.Contains("RegistrasiLoginScript.namabank on", game.Shown);
+        game.Run("type RegistrasiLoginScript.username abc", "type RegistrasiLoginScript.password 123456", "type RegistrasiLoginScript.namarekening abc",
+            "type RegistrasiLoginScript.nomerrekening 123", "type RegistrasiLoginScript.nomerhandphone 0811");
+        Assert.Contains("RegistrasiLoginScript.PesanPeringatanRegistrasi = \"Nama bank belum diisi\"", game.Run("click RegistrasiLoginScript.CekRegistrasi"));
         Assert.Contains("RegistrasiLoginScript.namabank = \"BANK JAGO\"", game.Run("type RegistrasiLoginScript.namabank bank jago"));
+        Assert.Contains("RegistrasiLoginScript.tombolGoToLogin on", game.Run("click RegistrasiLoginScript.CekRegistrasi"));
     }
 
     [Fact]

@@ -124,6 +124,41 @@ public class RoundTests
     }
 
     [Theory]
+    [InlineData(Lose, false)]
+    [InlineData(FourOfAKind, true)]
+    public void ARoundsReportWithoutAReplyIsSentAgainUntilTheNextHandComes(string hand, bool win)
+    {
+        using var game = new Game(null, hand, Flush);
+        game.Seat("10c", 0);
+        game.Run("click MenuPanel.CoinPlus", "click MenuPanel.bet", "wait 1");
+        if (win) game.Run("click MenuPanel.deal", "wait 8");
+        game.Offline(true);
+        game.Run(win ? "click MenuPanel.bet" : "click MenuPanel.deal", "wait 8");
+        Assert.Equal(hand, Menu.eData);
+        game.Offline(false);
+
+        game.Run("wait 2");
+        Assert.Equal(Flush, Menu.eData);
+    }
+
+    [Fact]
+    public void AColokChangeWhoseNewHandGetsNoReplyAsksAgain()
+    {
+        using var game = new Game(null, Lose, FullHouseOfAces, Flush);
+        game.Seat("10c", 0);
+        game.Run("click MenuPanel.CoinPlus");
+        game.BetAndDeal("4");
+        game.Run("click MenuPanel.UbahColok");
+        game.Offline(true);
+        game.Run("click MenuPanel.UbahColok");
+        Assert.Equal(FullHouseOfAces, Menu.eData);
+        game.Offline(false);
+
+        game.Run("wait 2");
+        Assert.Equal(Flush, Menu.eData);
+    }
+
+    [Theory]
     [InlineData("A", "sound DataGlobal.Colok")]
     [InlineData("2", "MenuPanel.TombolBigSmall enabled")]
     public void AFullHouseOnTheColokPaysAtOnceAndAnyOtherWaits(string colok, string shown)
