@@ -33,10 +33,13 @@ public sealed class Game : IDisposable
 
     public Session Session { get; private set; }
 
+    /// <summary>The server's address, as the client is given it.</summary>
+    private string Address => "http://localhost:" + server.Port + "/";
+
     /// <summary>Starts the client again, on the same server and data folder.</summary>
     public List<string> Restart()
     {
-        Session = new Session("http://localhost:" + server.Port + "/", data);
+        Session = new Session(Address, data);
         return Shown = Session.Start();
     }
 
@@ -92,7 +95,7 @@ public sealed class Game : IDisposable
     public List<string> BetAndDeal(string seconds) => Run("click MenuPanel.bet", "wait 1", "click MenuPanel.deal", "wait " + seconds);
 
     /// <summary>Cuts the client off from the server, as a network failure does, or joins it again.</summary>
-    public void Offline(bool off) => DataStatic.Server = off ? "http://localhost:1/" : "http://localhost:" + server.Port + "/";
+    public void Offline(bool off) => DataStatic.Server = off ? "http://localhost:1/" : Address;
 
     /// <summary>A request to the server that the client doesn't make, as another party would.</summary>
     public string Post(string endpoint, params string[] fields)
@@ -100,7 +103,7 @@ public sealed class Game : IDisposable
         var form = new Dictionary<string, string>();
         for (int i = 0; i < fields.Length; i += 2) form[fields[i]] = AESEncrypt.Encrypt(fields[i + 1]);
         using var http = new HttpClient();
-        return http.PostAsync("http://localhost:" + server.Port + "/" + endpoint, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+        return http.PostAsync(Address + endpoint, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
     }
 
     public static T Get<T>(int n = 0) where T : MonoBehaviour =>
