@@ -18,10 +18,10 @@ public class TableDetail : MonoBehaviour
     string PilihanMeja = "";
     public void SelectMeja(){ //button meja di panel login meja 
 
-        if(((int.Parse(((TMP_Text)MenuPanel.instance.AngkaDeposit).text)) == 0)){ // klo deposit 0 tidak boleh masuk meja
+        if(int.Parse(MenuPanel.instance.AngkaDeposit.text) == 0){ // klo deposit 0 tidak boleh masuk meja
             PeringatanPlay.instance.PopupText("DEPOSIT TIDAK CUKUP\nSILAHKAN ISI DEPOSIT TERLEBIH DAHULU"); // munculin pesan error
             return; //di return, gk jalanin yg dibawah
-        }else if((int.Parse(((TMP_Text)MenuPanel.instance.AngkaCredit).text)) > 0){
+        }else if(int.Parse(MenuPanel.instance.AngkaCredit.text) > 0){
             PeringatanPlay.instance.PopupText("TIDAK BISA MASUK MEJA\nSILAHKAN 0 KREDIT TERLEBIH DAHULU"); // munculin pesan error
             return;//di return, gk jalanin yg dibawah
         }
@@ -41,7 +41,7 @@ public class TableDetail : MonoBehaviour
 
     private IEnumerator MasukMeja(){
         WWWForm form = new WWWForm();
-        form.AddField("user", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.Username).text));
+        form.AddField("user", AESEncrypt.Encrypt(MenuPanel.instance.Username.text));
         form.AddField("meja", AESEncrypt.Encrypt(meja.text));
         using UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukMeja, form); //post button meja di panel meja
         yield return www.SendWebRequest();
@@ -57,43 +57,43 @@ public class TableDetail : MonoBehaviour
 
         if(int.Parse(AESEncrypt.Decrypt(D[0])) < 10){ //tulis meja angka jadi 3 digit
             PilihanMeja = "00" + AESEncrypt.Decrypt(D[0]);
-        }else if(int.Parse(AESEncrypt.Decrypt(D[0])) > 9 && (int.Parse(AESEncrypt.Decrypt(D[0]))) < 100){
+        }else if(int.Parse(AESEncrypt.Decrypt(D[0])) > 9 && int.Parse(AESEncrypt.Decrypt(D[0])) < 100){
             PilihanMeja = "0" + AESEncrypt.Decrypt(D[0]);
         }else{
             PilihanMeja = AESEncrypt.Decrypt(D[0]);
         }
             
 
-        if (((TMP_Text)MenuPanel.instance.Meja).text == "") //klo masuk meja
+        if (MenuPanel.instance.Meja.text == "") //klo masuk meja
         {
-            ((TMP_Text)MenuPanel.instance.Meja).gameObject.SetActive(true); //munculin meja
+            MenuPanel.instance.Meja.gameObject.SetActive(true); //munculin meja
         }
         else //klo pindah meja
         {
-            PeringatanPlay.instance.PopupText("ANDA TELAH MENINGGALKAN MEJA " + ((TMP_Text)MenuPanel.instance.Meja).text + "\nDAN PINDAH KE MEJA " + PilihanMeja); //munculin window peringatan pindah meja (for show only, diembed di script window peringatan play)
+            PeringatanPlay.instance.PopupText("ANDA TELAH MENINGGALKAN MEJA " + MenuPanel.instance.Meja.text + "\nDAN PINDAH KE MEJA " + PilihanMeja); //munculin window peringatan pindah meja (for show only, diembed di script window peringatan play)
         }
 
-            ((TMP_Text)MenuPanel.instance.Meja).text = PilihanMeja; //value meja diparse dari response
+            MenuPanel.instance.Meja.text = PilihanMeja; //value meja diparse dari response
             DataGlobal.instance.RoomTable = DataGlobal.instance.RoomTableSelected; //variabel dari inputan player, diisi di method masukkeplayroom
-            ((TMP_Text)MenuPanel.instance.Room).text = DataGlobal.instance.RoomTableSelected;
-            MasukMeja(((TMP_Text)MenuPanel.instance.Username).text, ((TMP_Text)MenuPanel.instance.Meja).text, DataGlobal.instance.RoomTableSelected); //panggil method post tambah player ke meja
+            MenuPanel.instance.Room.text = DataGlobal.instance.RoomTableSelected;
+            MasukMeja(MenuPanel.instance.Username.text, MenuPanel.instance.Meja.text, DataGlobal.instance.RoomTableSelected); //panggil method post tambah player ke meja
             
-            ((TMP_Text)MenuPanel.instance.AngkaFull).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.AngkaFull).text = AESEncrypt.Decrypt(D[2]); //colok
+            MenuPanel.instance.AngkaFull.gameObject.SetActive(true);
+            MenuPanel.instance.AngkaFull.text = AESEncrypt.Decrypt(D[2]); //colok
 
-            ((TMP_Text)MenuPanel.instance.NilaiBonusRoyalFlush).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.NilaiBonusRoyalFlush).text = AESEncrypt.Decrypt(D[3]); //royalflush
+            MenuPanel.instance.NilaiBonusRoyalFlush.gameObject.SetActive(true);
+            MenuPanel.instance.NilaiBonusRoyalFlush.text = AESEncrypt.Decrypt(D[3]); //royalflush
 
-            ((TMP_Text)MenuPanel.instance.NilaiBonus5ofAKing).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.NilaiBonus5ofAKing).text = AESEncrypt.Decrypt(D[4]); //ofakind
+            MenuPanel.instance.NilaiBonus5ofAKing.gameObject.SetActive(true);
+            MenuPanel.instance.NilaiBonus5ofAKing.text = AESEncrypt.Decrypt(D[4]); //ofakind
 
-            ((TMP_Text)MenuPanel.instance.NilaiBonusStraightFlush).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.NilaiBonusStraightFlush).text = AESEncrypt.Decrypt(D[5]); //straightflush
+            MenuPanel.instance.NilaiBonusStraightFlush.gameObject.SetActive(true);
+            MenuPanel.instance.NilaiBonusStraightFlush.text = AESEncrypt.Decrypt(D[5]); //straightflush
 
-            ((TMP_Text)MenuPanel.instance.NilaiBonus4ofAKing).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.NilaiBonus4ofAKing).text = AESEncrypt.Decrypt(D[6]); //fourofakind
+            MenuPanel.instance.NilaiBonus4ofAKing.gameObject.SetActive(true);
+            MenuPanel.instance.NilaiBonus4ofAKing.text = AESEncrypt.Decrypt(D[6]); //fourofakind
 
-            ((TMP_Text)MenuPanel.instance.NilaiBonusFullHouse).gameObject.SetActive(true);
+            MenuPanel.instance.NilaiBonusFullHouse.gameObject.SetActive(true);
             MenuPanel.instance.lSatu = AESEncrypt.Decrypt(D[7]); //fullhouse
             MenuPanel.instance.lDua = AESEncrypt.Decrypt(D[8]); //flush
             MenuPanel.instance.lTiga = AESEncrypt.Decrypt(D[9]); //straight
@@ -116,54 +116,54 @@ public class TableDetail : MonoBehaviour
 
 
             MenuPanel.instance.MenuAwal.gameObject.SetActive(false);
-            ((Image)MenuPanel.instance.BackgroundPlay).GetComponent<Image>().sprite = MenuPanel.instance.gambarBackgroundPlay[1];
+            MenuPanel.instance.BackgroundPlay.GetComponent<Image>().sprite = MenuPanel.instance.gambarBackgroundPlay[1];
 
             MenuPanel.instance.Full.gameObject.SetActive(true);
             MenuPanel.instance.Credit.gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.AngkaCredit).gameObject.SetActive(true);
+            MenuPanel.instance.AngkaCredit.gameObject.SetActive(true);
             MenuPanel.instance.Bet.gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.BetSatu).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.M1).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.M2).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.X).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.Dua).gameObject.SetActive(true); //Visual x2, x5, x10, x20 di window play
-            ((TMP_Text)MenuPanel.instance.RoyalFlush).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.FiveOfKind).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.StraightFlush).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.FourOfKind).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.FullHouse).gameObject.SetActive(true); //Visual royalflush, 5ofakind, strflush, 4ofakind, fullhouse di window adjusment setting dan win
-            ((TMP_Text)MenuPanel.instance.Flush).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.Straight).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.ThreeOfKind).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.TwoPairs).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.AcePair).gameObject.SetActive(true); //Visual flus, straight, 3ofakind, 2pair, acepair di window adjusment setting dan win                                         
-            ((TMP_Text)MenuPanel.instance.NilaiRoyalFlush).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.NilaiAKingOf5).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.NilaiStraightFlush).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.NilaiAKingOf4).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.NilaiFullHouse).gameObject.SetActive(true); //Visual nilai royalflush, 5ofakind, strflush, 4ofakind, fullhouse di window play
-            ((TMP_Text)MenuPanel.instance.NilaiFlush).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.NilaiStraight).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.NilaiAKingOf3).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.NilaiPair2).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.NilaiAcePair).gameObject.SetActive(true);
+            MenuPanel.instance.BetSatu.gameObject.SetActive(true);
+            MenuPanel.instance.M1.gameObject.SetActive(true);
+            MenuPanel.instance.M2.gameObject.SetActive(true);
+            MenuPanel.instance.X.gameObject.SetActive(true);
+            MenuPanel.instance.Dua.gameObject.SetActive(true); //Visual x2, x5, x10, x20 di window play
+            MenuPanel.instance.RoyalFlush.gameObject.SetActive(true);
+            MenuPanel.instance.FiveOfKind.gameObject.SetActive(true);
+            MenuPanel.instance.StraightFlush.gameObject.SetActive(true);
+            MenuPanel.instance.FourOfKind.gameObject.SetActive(true);
+            MenuPanel.instance.FullHouse.gameObject.SetActive(true); //Visual royalflush, 5ofakind, strflush, 4ofakind, fullhouse di window adjusment setting dan win
+            MenuPanel.instance.Flush.gameObject.SetActive(true);
+            MenuPanel.instance.Straight.gameObject.SetActive(true);
+            MenuPanel.instance.ThreeOfKind.gameObject.SetActive(true);
+            MenuPanel.instance.TwoPairs.gameObject.SetActive(true);
+            MenuPanel.instance.AcePair.gameObject.SetActive(true); //Visual flus, straight, 3ofakind, 2pair, acepair di window adjusment setting dan win                                         
+            MenuPanel.instance.NilaiRoyalFlush.gameObject.SetActive(true);
+            MenuPanel.instance.NilaiAKingOf5.gameObject.SetActive(true);
+            MenuPanel.instance.NilaiStraightFlush.gameObject.SetActive(true);
+            MenuPanel.instance.NilaiAKingOf4.gameObject.SetActive(true);
+            MenuPanel.instance.NilaiFullHouse.gameObject.SetActive(true); //Visual nilai royalflush, 5ofakind, strflush, 4ofakind, fullhouse di window play
+            MenuPanel.instance.NilaiFlush.gameObject.SetActive(true);
+            MenuPanel.instance.NilaiStraight.gameObject.SetActive(true);
+            MenuPanel.instance.NilaiAKingOf3.gameObject.SetActive(true);
+            MenuPanel.instance.NilaiPair2.gameObject.SetActive(true);
+            MenuPanel.instance.NilaiAcePair.gameObject.SetActive(true);
             MenuPanel.instance.TombolColok.gameObject.SetActive(true);
-            ((Button)MenuPanel.instance.TombolCoinPlus).gameObject.SetActive(true);
-            ((Button)MenuPanel.instance.TombolCoinMinus).gameObject.SetActive(true);
-            ((Button)MenuPanel.instance.TombolCoinMinus).interactable = false;
+            MenuPanel.instance.TombolCoinPlus.gameObject.SetActive(true);
+            MenuPanel.instance.TombolCoinMinus.gameObject.SetActive(true);
+            MenuPanel.instance.TombolCoinMinus.interactable = false;
             MenuPanel.instance.ImageTombolBet.sprite = MenuPanel.instance.ImageTombolBetSprites[3];
-            ((Button)MenuPanel.instance.TombolBetCollect).gameObject.SetActive(true);
-            ((Button)MenuPanel.instance.TombolBetCollect).interactable = false;
+            MenuPanel.instance.TombolBetCollect.gameObject.SetActive(true);
+            MenuPanel.instance.TombolBetCollect.interactable = false;
             MenuPanel.instance.ImageTombolDeal.sprite = MenuPanel.instance.GambarTombolDeal[1];
-            ((Button)MenuPanel.instance.TombolDeal).gameObject.SetActive(true);
-            ((Button)MenuPanel.instance.TombolDeal).interactable = false;
-            ((Button)MenuPanel.instance.TombolBigSmall).gameObject.SetActive(true);
-            ((Button)MenuPanel.instance.TombolBigSmall).interactable = false;
-            ((Button)MenuPanel.instance.TombolHome).gameObject.SetActive(true);
-            ((Button)MenuPanel.instance.TombolMenu).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.Meja).gameObject.SetActive(true);
-            ((TMP_Text)MenuPanel.instance.Room).gameObject.SetActive(true);
-            ((Image)MenuPanel.instance.BackgroundLogoPlay).gameObject.SetActive(true);
+            MenuPanel.instance.TombolDeal.gameObject.SetActive(true);
+            MenuPanel.instance.TombolDeal.interactable = false;
+            MenuPanel.instance.TombolBigSmall.gameObject.SetActive(true);
+            MenuPanel.instance.TombolBigSmall.interactable = false;
+            MenuPanel.instance.TombolHome.gameObject.SetActive(true);
+            MenuPanel.instance.TombolMenu.gameObject.SetActive(true);
+            MenuPanel.instance.Meja.gameObject.SetActive(true);
+            MenuPanel.instance.Room.gameObject.SetActive(true);
+            MenuPanel.instance.BackgroundLogoPlay.gameObject.SetActive(true);
             MenuPanel.instance.FlashAktif = true;
             MenuPanel.instance.KartuFlashStart();
             StartCoroutine(masukKartuCoroutine());
@@ -234,32 +234,32 @@ public class TableDetail : MonoBehaviour
     private IEnumerator masukKartuCoroutine(){
         
         WWWForm form = new WWWForm();
-        form.AddField("meja", AESEncrypt.Encrypt(Convert.ToString(int.Parse(((TMP_Text)MenuPanel.instance.Meja).text))));
-        form.AddField("user", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.Username).text));
-        form.AddField("colok", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.AngkaFull).text));
-        form.AddField("credit", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.AngkaCredit).text));
-        form.AddField("bet1", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.BetSatu).text));
-        form.AddField("bet2", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.BetDua).text));
-        form.AddField("bet3", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.BetTiga).text));
-        form.AddField("bet4", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.BetEmpat).text));
-        form.AddField("bnsroyal", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiBonusRoyalFlush).text));
-        form.AddField("bns5", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiBonus5ofAKing).text));
-        form.AddField("bnsstr", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiBonusStraightFlush).text));
-        form.AddField("bns4", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiBonus4ofAKing).text));
-        form.AddField("bnsfull", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiBonusFullHouse).text));
-        form.AddField("royalflush", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiRoyalFlush).text));
-        form.AddField("akindof5", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiAKingOf5).text));
-        form.AddField("strflush", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiStraightFlush).text));
-        form.AddField("akindof4", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiAKingOf4).text));
-        form.AddField("fullhouse", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiFullHouse).text));
-        form.AddField("flush", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiFlush).text));
-        form.AddField("straight", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiStraight).text));
-        form.AddField("akindof3", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiAKingOf3).text));
-        form.AddField("pair2", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiPair2).text));
-        form.AddField("acepair", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.NilaiAcePair).text));
-        form.AddField("deposit", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.AngkaDeposit).text));
-        form.AddField("cashback", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.AngkaCashback).text));
-        form.AddField("play", AESEncrypt.Encrypt(((TMP_Text)MenuPanel.instance.Room).text));
+        form.AddField("meja", AESEncrypt.Encrypt(Convert.ToString(int.Parse(MenuPanel.instance.Meja.text))));
+        form.AddField("user", AESEncrypt.Encrypt(MenuPanel.instance.Username.text));
+        form.AddField("colok", AESEncrypt.Encrypt(MenuPanel.instance.AngkaFull.text));
+        form.AddField("credit", AESEncrypt.Encrypt(MenuPanel.instance.AngkaCredit.text));
+        form.AddField("bet1", AESEncrypt.Encrypt(MenuPanel.instance.BetSatu.text));
+        form.AddField("bet2", AESEncrypt.Encrypt(MenuPanel.instance.BetDua.text));
+        form.AddField("bet3", AESEncrypt.Encrypt(MenuPanel.instance.BetTiga.text));
+        form.AddField("bet4", AESEncrypt.Encrypt(MenuPanel.instance.BetEmpat.text));
+        form.AddField("bnsroyal", AESEncrypt.Encrypt(MenuPanel.instance.NilaiBonusRoyalFlush.text));
+        form.AddField("bns5", AESEncrypt.Encrypt(MenuPanel.instance.NilaiBonus5ofAKing.text));
+        form.AddField("bnsstr", AESEncrypt.Encrypt(MenuPanel.instance.NilaiBonusStraightFlush.text));
+        form.AddField("bns4", AESEncrypt.Encrypt(MenuPanel.instance.NilaiBonus4ofAKing.text));
+        form.AddField("bnsfull", AESEncrypt.Encrypt(MenuPanel.instance.NilaiBonusFullHouse.text));
+        form.AddField("royalflush", AESEncrypt.Encrypt(MenuPanel.instance.NilaiRoyalFlush.text));
+        form.AddField("akindof5", AESEncrypt.Encrypt(MenuPanel.instance.NilaiAKingOf5.text));
+        form.AddField("strflush", AESEncrypt.Encrypt(MenuPanel.instance.NilaiStraightFlush.text));
+        form.AddField("akindof4", AESEncrypt.Encrypt(MenuPanel.instance.NilaiAKingOf4.text));
+        form.AddField("fullhouse", AESEncrypt.Encrypt(MenuPanel.instance.NilaiFullHouse.text));
+        form.AddField("flush", AESEncrypt.Encrypt(MenuPanel.instance.NilaiFlush.text));
+        form.AddField("straight", AESEncrypt.Encrypt(MenuPanel.instance.NilaiStraight.text));
+        form.AddField("akindof3", AESEncrypt.Encrypt(MenuPanel.instance.NilaiAKingOf3.text));
+        form.AddField("pair2", AESEncrypt.Encrypt(MenuPanel.instance.NilaiPair2.text));
+        form.AddField("acepair", AESEncrypt.Encrypt(MenuPanel.instance.NilaiAcePair.text));
+        form.AddField("deposit", AESEncrypt.Encrypt(MenuPanel.instance.AngkaDeposit.text));
+        form.AddField("cashback", AESEncrypt.Encrypt(MenuPanel.instance.AngkaCashback.text));
+        form.AddField("play", AESEncrypt.Encrypt(MenuPanel.instance.Room.text));
         form.AddField("data", AESEncrypt.Encrypt(MenuPanel.instance.eData));
         form.AddField("mouse", AESEncrypt.Encrypt("0")); // selalu 0, kecuali selesai spin angka diubah
         form.AddField("klik", AESEncrypt.Encrypt("0")); // int klik, selalu 0, kecuali selesai spin angka diubah
