@@ -73,13 +73,13 @@ public class BankScript : MonoBehaviour
     // Ganti char password penarikan deposit
     public void GantiCharPasswordPenarikanDeposit()
     {
-        PasswordPenarikanDeposit.asteriskChar = "■"[0];
+        PasswordPenarikanDeposit.asteriskChar = '■';
     }
 
     // Ganti char password transfer deposit
     public void GantiCharPasswordTransferDeposit()
     {
-        PasswordTransferDeposit.asteriskChar = "■"[0];
+        PasswordTransferDeposit.asteriskChar = '■';
     }
 
     // Cek password penarikan

@@ -26,15 +26,15 @@ public class GantiPasswordScript : MonoBehaviour
     #region GantiCharPassword
     public void GantiCharPasswordLama()
     {
-        PasswordLama.asteriskChar = "■"[0];
+        PasswordLama.asteriskChar = '■';
     }
     public void GantiCharPasswordBaru()
     {
-        PasswordBaru.asteriskChar = "■"[0];
+        PasswordBaru.asteriskChar = '■';
     }
     public void GantiCharPasswordBaruUlangi()
     {
-        PasswordBaruUlangi.asteriskChar = "■"[0];
+        PasswordBaruUlangi.asteriskChar = '■';
     }
     #endregion
 

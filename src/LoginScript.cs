@@ -209,8 +209,7 @@ public class LoginScript : MonoBehaviour
     #region GantiCharPassword
     public void GantiCharPassword()
     {
-        // asteriskChar is a char, so the first character of the string literal is taken.
-        password.asteriskChar = "■"[0];
+        password.asteriskChar = '■';
     }
     #endregion
 
@@ -298,7 +297,7 @@ public class LoginScript : MonoBehaviour
             username.text = AESEncrypt.Decrypt(line);
         }
         // Port must be set here, before Login, CekPort and TryExit, which all send it.
-        Port = text.ToString();
+        Port = text;
 
         // First port poll after 1 s, then every 3 s until TryExit cancels it.
         InvokeRepeating("CekPort", 1f, refreshRate);
@@ -407,10 +406,10 @@ public class LoginScript : MonoBehaviour
             DataGlobal.instance.Username = username.text.ToUpper();
             // A successful reply holds at least three '>'-separated fields, stored as Deposit,
             // Cashback and Presentase in that order.
-            DataGlobal.instance.Deposit = s[0].ToString();
-            DataGlobal.instance.Cashback = s[1].ToString();
-            DataGlobal.instance.Presentase = s[2].ToString();
-            DataGlobal.instance.Port = Port.ToString();
+            DataGlobal.instance.Deposit = s[0];
+            DataGlobal.instance.Cashback = s[1];
+            DataGlobal.instance.Presentase = s[2];
+            DataGlobal.instance.Port = Port;
 
             //pindah ke Scene GameplayScreen
             ao = SceneManager.LoadSceneAsync("GameplayScreen");

@@ -916,9 +916,7 @@ public partial class MenuPanel : MonoBehaviour
 	/// </summary>
 	public void UbahColok()
 	{
-		var num = int.Parse(bKlik);
-		var num2 = int.Parse(bMouse);
-		if (num == 0 && num2 == 0)
+		if (int.Parse(bKlik) == 0 && int.Parse(bMouse) == 0)
 		{
 			// Cycles A, 2 … 10, J, Q, K and back to A. Any other text is left unchanged, but it is
 			// still sent to the server and rescanned.
@@ -999,8 +997,7 @@ public partial class MenuPanel : MonoBehaviour
 		form.AddField("user", AESEncrypt.Encrypt(Username.text));
 		form.AddField("colok", AESEncrypt.Encrypt(AngkaFull.text));
 		using var uwr = UnityWebRequest.Post(DataStatic.UbahColok, form);
-		var operation = uwr.SendWebRequest();
-		yield return operation;
+		yield return uwr.SendWebRequest();
 	}
 
 	/// <summary>
@@ -1033,7 +1030,7 @@ public partial class MenuPanel : MonoBehaviour
 	/// </summary>
 	private void Hidup()
 	{
-		ImageTombolBet.sprite = instance.ImageTombolBetSprites[0];
+		ImageTombolBet.sprite = ImageTombolBetSprites[0];
 		if (IsInvoking("KartuFlash"))
 		{
 			CancelInvoke("KartuFlash");
@@ -1057,8 +1054,7 @@ public partial class MenuPanel : MonoBehaviour
 	/// </summary>
 	private void HapusKartu()
 	{
-		var kartu = Kartu;
-		foreach (var spriteRenderer in kartu)
+		foreach (var spriteRenderer in Kartu)
 		{
 			spriteRenderer.sprite = null;
 			spriteRenderer.color = Color.white;

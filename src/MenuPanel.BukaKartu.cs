@@ -500,8 +500,7 @@ public partial class MenuPanel : MonoBehaviour
     void masukKartu()
     {
         string Komplite;
-        string a = lbKodeJP;
-        if (a == "J4K" || a == "JSTRF" || a == "J5K" || a == "JRF")
+        if (lbKodeJP == "J4K" || lbKodeJP == "JSTRF" || lbKodeJP == "J5K" || lbKodeJP == "JRF")
         {
             Komplite = lbKodeJP;
         }

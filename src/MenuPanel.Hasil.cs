@@ -545,7 +545,6 @@ public partial class MenuPanel : MonoBehaviour
         bTimer = "0";
 
         NilaiBonusFullHouse.text = "0";
-        NilaiBonusFullHouse.text = "0";
         BetSatu.text = "0";
         BetDua.gameObject.SetActive(false);
         BetDua.text = "0";

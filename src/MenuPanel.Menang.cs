@@ -224,8 +224,7 @@ public partial class MenuPanel : MonoBehaviour
             }
             else
             {
-                string coa;
-                coa = AngkaFull.text;
+                string coa = AngkaFull.text;
 
                 if (coa == "10")
                 {
@@ -570,9 +569,7 @@ public partial class MenuPanel : MonoBehaviour
     {
         // bet01–bet04 are read right after NilaiBet() runs.
         NilaiBet();
-        int hasil;
-        hasil = (bet01 + bet02 + bet03 + bet04) * 50;
-        NilaiBonus.text = hasil.ToString();
+        NilaiBonus.text = ((bet01 + bet02 + bet03 + bet04) * 50).ToString();
         // The bonus text is set before TimerNilai is scheduled, so that callback sees the new
         // value when it runs on a later frame.
         Invoke("TimerNilai", 0.02f);
@@ -580,25 +577,19 @@ public partial class MenuPanel : MonoBehaviour
     private void Bonus5()
     {
         NilaiBet();
-        int hasil;
-        hasil = (bet01 + bet02 + bet03 + bet04) * 20;
-        NilaiBonus.text = hasil.ToString();
+        NilaiBonus.text = ((bet01 + bet02 + bet03 + bet04) * 20).ToString();
         Invoke("TimerNilai", 0.02f);
     }
     private void BonusSTR()
     {
         NilaiBet();
-        int hasil;
-        hasil = (bet01 + bet02 + bet03 + bet04) * 10;
-        NilaiBonus.text = hasil.ToString();
+        NilaiBonus.text = ((bet01 + bet02 + bet03 + bet04) * 10).ToString();
         Invoke("TimerNilai", 0.02f);     
     }
     private void Bonus4()
     {
         NilaiBet();
-        int hasil;
-        hasil = (bet01 + bet02 + bet03 + bet04) * 5;
-        NilaiBonus.text = hasil.ToString();
+        NilaiBonus.text = ((bet01 + bet02 + bet03 + bet04) * 5).ToString();
         Invoke("TimerNilai", 0.02f);
     }
 
@@ -639,11 +630,10 @@ public partial class MenuPanel : MonoBehaviour
         gantian7 = int.Parse(lbTimer);
         lbTimer = System.Convert.ToString(gantian7 + 1);
 
-        int jpnya;
         // jpnya is read at the start of every tick, but only step 0 raises lbJPnya. So a tick in
         // the same pass still sees the old value. For example, starting from "0": pass one raises
         // it to 1, pass two raises it to 2, and the jackpot stops on pass two.
-        jpnya = int.Parse(lbJPnya);
+        int jpnya = int.Parse(lbJPnya);
 
         if (gantian7 == 0)
         {

@@ -191,8 +191,7 @@ public partial class MenuPanel : MonoBehaviour
         m_textRectTransform = TextBerjalan.GetComponent<RectTransform>();
         startPosition = m_textRectTransform.position;
         // Starts at -326, so the text enters 326 units to the right of its anchor.
-        scrollPosition = 326f;
-        scrollPosition = scrollPosition * -1;
+        scrollPosition = -326f;
         UpdateAnnouncement();
 
         CheckPing("https://ping.game-host.example/");

@@ -95,8 +95,7 @@ public class RegistrasiLoginScript : MonoBehaviour
 
     public void GantiCharPassword()
     {
-        // char.Parse needs a string of exactly one character and throws FormatException otherwise.
-        password.asteriskChar = char.Parse("■");
+        password.asteriskChar = '■';
     }
 
     public void ShowHintPassword()
@@ -222,14 +221,14 @@ public class RegistrasiLoginScript : MonoBehaviour
                             // Split(c).Length - 1 counts the occurrences of c, so this adds dots
                             // and minuses together. Example: "AB-C." gives 1 + 1 = 2, so the
                             // trailing dot is dropped. "ABC." gives 1, so the dot is kept.
-                            if ((username.text.Split(char.Parse(".")).Length - 1) + (username.text.Split(char.Parse("-")).Length - 1) > 1)
+                            if ((username.text.Split('.').Length - 1) + (username.text.Split('-').Length - 1) > 1)
                             {
                                 username.text = username.text.Substring(0, username.text.Length - 1);
                             }
                         }
                         else if (username.text.Substring(username.text.Length - 1) == "-")
                         {
-                            if ((username.text.Split(char.Parse("-")).Length - 1) + (username.text.Split(char.Parse(".")).Length - 1) > 1)
+                            if ((username.text.Split('-').Length - 1) + (username.text.Split('.').Length - 1) > 1)
                             {
                                 username.text = username.text.Substring(0, username.text.Length - 1);
                             }
@@ -279,7 +278,7 @@ public class RegistrasiLoginScript : MonoBehaviour
             int jumlahminus = 0;
             for (int i = 0; i < username.text.Length; i++)
             {
-                if (username.text[i] == char.Parse("-"))
+                if (username.text[i] == '-')
                 {
                     jumlahminus++;
                 }
@@ -287,7 +286,7 @@ public class RegistrasiLoginScript : MonoBehaviour
             int jumlahtitik = 0;
             for (int i = 0; i < username.text.Length; i++)
             {
-                if (username.text[i] == char.Parse("."))
+                if (username.text[i] == '.')
                 {
                     jumlahtitik++;
                 }
