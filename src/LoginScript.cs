@@ -29,8 +29,8 @@ public class LoginScript : MonoBehaviour
     private string Port;
     int NilaiLoadingBar;
     /// <summary>
-    /// Seconds between port polls. Divided by 15 it also sets the loading-bar step: 3.0 / 15 = 0.2
-    /// s.
+    /// Seconds between port and message polls. Divided by 15 it also sets the loading-bar step:
+    /// 3.0 / 15 = 0.2 s.
     /// </summary>
     const float refreshRate = 3.0f;
     AsyncOperation ao;
@@ -497,7 +497,7 @@ public class LoginScript : MonoBehaviour
         // The guard keeps repeated calls from stacking several 3 s polls.
         if (!IsInvoking("CekPesan"))
         {
-            InvokeRepeating("CekPesan", 1f, 3f);
+            InvokeRepeating("CekPesan", 1f, refreshRate);
         }
     }
     public void StopCekPesan()

@@ -1007,10 +1007,10 @@ public partial class MenuPanel : MonoBehaviour
 	private void Mati()
 	{
 		ImageTombolBet.sprite = ImageTombolBetSprites[3];
-		M1.color = new Color32(77, 77, 77, byte.MaxValue);
-		M2.color = new Color32(77, 77, 77, byte.MaxValue);
-		X.color = new Color32(77, 77, 77, byte.MaxValue);
-		Dua.color = new Color32(77, 77, 77, byte.MaxValue);
+		M1.color = warnaGelapMati;
+		M2.color = warnaGelapMati;
+		X.color = warnaGelapMati;
+		Dua.color = warnaGelapMati;
 		if (FormMain)
 		{
 			PosisiKartuFlash = 0;

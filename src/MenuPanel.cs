@@ -440,7 +440,7 @@ public partial class MenuPanel : MonoBehaviour
     {
         if (!IsInvoking("CekPesan"))
         {
-            InvokeRepeating("CekPesan", 1f, 3f);
+            InvokeRepeating("CekPesan", 1f, refreshRate);
         }
     }
     void CekPesan()
