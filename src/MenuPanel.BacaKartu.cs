@@ -106,19 +106,19 @@ public partial class MenuPanel : MonoBehaviour
 		}
 		else
 		{
-			// flag..flag7 mark cards 1..7 that already belong to a recorded pair, so each card
+			// C1..C7 mark cards 1..7 that already belong to a recorded pair, so each card
 			// joins at most one pair. Pairs are tried in order 1-2, 1-3 … 6-7, so lower positions
 			// claim their partner first.
-			bool flag = false;
-			bool flag2 = false;
-			bool flag3 = false;
-			bool flag4 = false;
-			bool flag5 = false;
-			bool flag6 = false;
-			bool flag7 = false;
+			bool C1 = false;
+			bool C2 = false;
+			bool C3 = false;
+			bool C4 = false;
+			bool C5 = false;
+			bool C6 = false;
+			bool C7 = false;
 			// Compares the character at index 1 of each card string. Every card string must be at
 			// least two characters long, or Substring throws.
-			if (bSatu.Substring(1, 1) == bDua.Substring(1, 1) && !flag && !flag2)
+			if (bSatu.Substring(1, 1) == bDua.Substring(1, 1) && !C1 && !C2)
 			{
 				// The shared character goes into the first empty Colok slot and the pair's two
 				// positions into the first empty TutupColok slot. For example, a match between
@@ -149,10 +149,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "12";
 				}
-				flag = true;
-				flag2 = true;
+				C1 = true;
+				C2 = true;
 			}
-			if (bSatu.Substring(1, 1) == bTiga.Substring(1, 1) && !flag && !flag3)
+			if (bSatu.Substring(1, 1) == bTiga.Substring(1, 1) && !C1 && !C3)
 			{
 				if (Colok1 == "")
 				{
@@ -178,10 +178,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "13";
 				}
-				flag = true;
-				flag3 = true;
+				C1 = true;
+				C3 = true;
 			}
-			if (bSatu.Substring(1, 1) == bEmpat.Substring(1, 1) && !flag && !flag4)
+			if (bSatu.Substring(1, 1) == bEmpat.Substring(1, 1) && !C1 && !C4)
 			{
 				if (Colok1 == "")
 				{
@@ -207,10 +207,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "14";
 				}
-				flag = true;
-				flag4 = true;
+				C1 = true;
+				C4 = true;
 			}
-			if (bSatu.Substring(1, 1) == bLima.Substring(1, 1) && !flag && !flag5)
+			if (bSatu.Substring(1, 1) == bLima.Substring(1, 1) && !C1 && !C5)
 			{
 				if (Colok1 == "")
 				{
@@ -236,10 +236,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "15";
 				}
-				flag = true;
-				flag5 = true;
+				C1 = true;
+				C5 = true;
 			}
-			if (bSatu.Substring(1, 1) == bEnam.Substring(1, 1) && !flag && !flag6)
+			if (bSatu.Substring(1, 1) == bEnam.Substring(1, 1) && !C1 && !C6)
 			{
 				if (Colok1 == "")
 				{
@@ -265,10 +265,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "16";
 				}
-				flag = true;
-				flag6 = true;
+				C1 = true;
+				C6 = true;
 			}
-			if (bSatu.Substring(1, 1) == bTujuh.Substring(1, 1) && !flag && !flag7)
+			if (bSatu.Substring(1, 1) == bTujuh.Substring(1, 1) && !C1 && !C7)
 			{
 				if (Colok1 == "")
 				{
@@ -294,10 +294,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "17";
 				}
-				flag = true;
-				flag7 = true;
+				C1 = true;
+				C7 = true;
 			}
-			if (bDua.Substring(1, 1) == bTiga.Substring(1, 1) && !flag2 && !flag3)
+			if (bDua.Substring(1, 1) == bTiga.Substring(1, 1) && !C2 && !C3)
 			{
 				if (Colok1 == "")
 				{
@@ -323,10 +323,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "23";
 				}
-				flag2 = true;
-				flag3 = true;
+				C2 = true;
+				C3 = true;
 			}
-			if (bDua.Substring(1, 1) == bEmpat.Substring(1, 1) && !flag2 && !flag4)
+			if (bDua.Substring(1, 1) == bEmpat.Substring(1, 1) && !C2 && !C4)
 			{
 				if (Colok1 == "")
 				{
@@ -352,10 +352,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "24";
 				}
-				flag2 = true;
-				flag4 = true;
+				C2 = true;
+				C4 = true;
 			}
-			if (bDua.Substring(1, 1) == bLima.Substring(1, 1) && !flag2 && !flag5)
+			if (bDua.Substring(1, 1) == bLima.Substring(1, 1) && !C2 && !C5)
 			{
 				if (Colok1 == "")
 				{
@@ -381,10 +381,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "25";
 				}
-				flag2 = true;
-				flag5 = true;
+				C2 = true;
+				C5 = true;
 			}
-			if (bDua.Substring(1, 1) == bEnam.Substring(1, 1) && !flag2 && !flag6)
+			if (bDua.Substring(1, 1) == bEnam.Substring(1, 1) && !C2 && !C6)
 			{
 				if (Colok1 == "")
 				{
@@ -410,10 +410,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "26";
 				}
-				flag2 = true;
-				flag6 = true;
+				C2 = true;
+				C6 = true;
 			}
-			if (bDua.Substring(1, 1) == bTujuh.Substring(1, 1) && !flag2 && !flag7)
+			if (bDua.Substring(1, 1) == bTujuh.Substring(1, 1) && !C2 && !C7)
 			{
 				if (Colok1 == "")
 				{
@@ -439,10 +439,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "27";
 				}
-				flag2 = true;
-				flag7 = true;
+				C2 = true;
+				C7 = true;
 			}
-			if (bTiga.Substring(1, 1) == bEmpat.Substring(1, 1) && !flag3 && !flag4)
+			if (bTiga.Substring(1, 1) == bEmpat.Substring(1, 1) && !C3 && !C4)
 			{
 				if (Colok1 == "")
 				{
@@ -468,10 +468,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "34";
 				}
-				flag3 = true;
-				flag4 = true;
+				C3 = true;
+				C4 = true;
 			}
-			if (bTiga.Substring(1, 1) == bLima.Substring(1, 1) && !flag3 && !flag5)
+			if (bTiga.Substring(1, 1) == bLima.Substring(1, 1) && !C3 && !C5)
 			{
 				if (Colok1 == "")
 				{
@@ -497,10 +497,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "35";
 				}
-				flag3 = true;
-				flag5 = true;
+				C3 = true;
+				C5 = true;
 			}
-			if (bTiga.Substring(1, 1) == bEnam.Substring(1, 1) && !flag3 && !flag6)
+			if (bTiga.Substring(1, 1) == bEnam.Substring(1, 1) && !C3 && !C6)
 			{
 				if (Colok1 == "")
 				{
@@ -526,10 +526,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "36";
 				}
-				flag3 = true;
-				flag6 = true;
+				C3 = true;
+				C6 = true;
 			}
-			if (bTiga.Substring(1, 1) == bTujuh.Substring(1, 1) && !flag3 && !flag7)
+			if (bTiga.Substring(1, 1) == bTujuh.Substring(1, 1) && !C3 && !C7)
 			{
 				if (Colok1 == "")
 				{
@@ -555,10 +555,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "37";
 				}
-				flag3 = true;
-				flag7 = true;
+				C3 = true;
+				C7 = true;
 			}
-			if (bEmpat.Substring(1, 1) == bLima.Substring(1, 1) && !flag4 && !flag5)
+			if (bEmpat.Substring(1, 1) == bLima.Substring(1, 1) && !C4 && !C5)
 			{
 				if (Colok1 == "")
 				{
@@ -584,10 +584,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "45";
 				}
-				flag4 = true;
-				flag5 = true;
+				C4 = true;
+				C5 = true;
 			}
-			if (bEmpat.Substring(1, 1) == bEnam.Substring(1, 1) && !flag4 && !flag6)
+			if (bEmpat.Substring(1, 1) == bEnam.Substring(1, 1) && !C4 && !C6)
 			{
 				if (Colok1 == "")
 				{
@@ -613,10 +613,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "46";
 				}
-				flag4 = true;
-				flag6 = true;
+				C4 = true;
+				C6 = true;
 			}
-			if (bEmpat.Substring(1, 1) == bTujuh.Substring(1, 1) && !flag4 && !flag7)
+			if (bEmpat.Substring(1, 1) == bTujuh.Substring(1, 1) && !C4 && !C7)
 			{
 				if (Colok1 == "")
 				{
@@ -642,10 +642,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "47";
 				}
-				flag4 = true;
-				flag7 = true;
+				C4 = true;
+				C7 = true;
 			}
-			if (bLima.Substring(1, 1) == bEnam.Substring(1, 1) && !flag5 && !flag6)
+			if (bLima.Substring(1, 1) == bEnam.Substring(1, 1) && !C5 && !C6)
 			{
 				if (Colok1 == "")
 				{
@@ -671,10 +671,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "56";
 				}
-				flag5 = true;
-				flag6 = true;
+				C5 = true;
+				C6 = true;
 			}
-			if (bLima.Substring(1, 1) == bTujuh.Substring(1, 1) && !flag5 && !flag7)
+			if (bLima.Substring(1, 1) == bTujuh.Substring(1, 1) && !C5 && !C7)
 			{
 				if (Colok1 == "")
 				{
@@ -700,10 +700,10 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "57";
 				}
-				flag5 = true;
-				flag7 = true;
+				C5 = true;
+				C7 = true;
 			}
-			if (bEnam.Substring(1, 1) == bTujuh.Substring(1, 1) && !flag7 && !flag6)
+			if (bEnam.Substring(1, 1) == bTujuh.Substring(1, 1) && !C7 && !C6)
 			{
 				if (Colok1 == "")
 				{
@@ -729,8 +729,8 @@ public partial class MenuPanel : MonoBehaviour
 				{
 					TutupColok3 = "67";
 				}
-				flag7 = true;
-				flag6 = true;
+				C7 = true;
+				C6 = true;
 			}
 			// Runs only when no two card strings were identical, after every pair has been
 			// recorded.
