@@ -287,12 +287,12 @@ public class LoginScript : MonoBehaviour
         if (File.Exists(path))
         {
             string line = "";
-            StreamReader File = new StreamReader(path);
-            while (!File.EndOfStream)
+            StreamReader file = new StreamReader(path);
+            while (!file.EndOfStream)
             {
-                line = File.ReadLine();
+                line = file.ReadLine();
             }
-            File.Close();
+            file.Close();
 
             username.text = AESEncrypt.Decrypt(line);
         }

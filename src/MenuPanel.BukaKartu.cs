@@ -508,58 +508,58 @@ public partial class MenuPanel : MonoBehaviour
         {
             Komplite = "B";
         }
-        string Mouse, nMouse;
+        string Mouse, Klik;
         if (BetSatu.text == "0" && BetDua.text == "0" && BetTiga.text == "0" && BetEmpat.text == "0")
         {
             Mouse = "0";
-            nMouse = "0";
+            Klik = "0";
         }
         else
         {
             Mouse = bMouse;
-            nMouse = bKlik;
+            Klik = bKlik;
         }
-        StartCoroutine(masukKartuCoroutine(Mouse, nMouse, Komplite));
+        StartCoroutine(masukKartuCoroutine(Mouse, Klik, Komplite));
     }
 
     IEnumerator masukKartuCoroutine(string Mouse, string Klik, string Jp)
     {
-        var Player = new WWWForm();
-        Player.AddField("meja", AESEncrypt.Encrypt(Convert.ToString(int.Parse(Meja.text))));
-        Player.AddField("user", AESEncrypt.Encrypt(Username.text));
-        Player.AddField("colok", AESEncrypt.Encrypt(AngkaFull.text));
-        Player.AddField("credit", AESEncrypt.Encrypt(AngkaCredit.text));
-        Player.AddField("bet1", AESEncrypt.Encrypt(BetSatu.text));
-        Player.AddField("bet2", AESEncrypt.Encrypt(BetDua.text));
-        Player.AddField("bet3", AESEncrypt.Encrypt(BetTiga.text));
-        Player.AddField("bet4", AESEncrypt.Encrypt(BetEmpat.text));
-        Player.AddField("bnsroyal", AESEncrypt.Encrypt(NilaiBonusRoyalFlush.text));
-        Player.AddField("bns5", AESEncrypt.Encrypt(NilaiBonus5ofAKing.text));
-        Player.AddField("bnsstr", AESEncrypt.Encrypt(NilaiBonusStraightFlush.text));
-        Player.AddField("bns4", AESEncrypt.Encrypt(NilaiBonus4ofAKing.text));
-        Player.AddField("bnsfull", AESEncrypt.Encrypt(NilaiBonusFullHouse.text));
-        Player.AddField("royalflush", AESEncrypt.Encrypt(NilaiRoyalFlush.text));
-        Player.AddField("akindof5", AESEncrypt.Encrypt(NilaiAKingOf5.text));
-        Player.AddField("strflush", AESEncrypt.Encrypt(NilaiStraightFlush.text));
-        Player.AddField("akindof4", AESEncrypt.Encrypt(NilaiAKingOf4.text));
-        Player.AddField("fullhouse", AESEncrypt.Encrypt(NilaiFullHouse.text));
-        Player.AddField("flush", AESEncrypt.Encrypt(NilaiFlush.text));
-        Player.AddField("straight", AESEncrypt.Encrypt(NilaiStraight.text));
-        Player.AddField("akindof3", AESEncrypt.Encrypt(NilaiAKingOf3.text));
-        Player.AddField("pair2", AESEncrypt.Encrypt(NilaiPair2.text));
-        Player.AddField("acepair", AESEncrypt.Encrypt(NilaiAcePair.text));
-        Player.AddField("deposit", AESEncrypt.Encrypt(AngkaDeposit.text));
-        Player.AddField("cashback", AESEncrypt.Encrypt(AngkaCashback.text));
-        Player.AddField("play", AESEncrypt.Encrypt(Room.text));
-        Player.AddField("data", AESEncrypt.Encrypt(eData));
-        Player.AddField("mouse", AESEncrypt.Encrypt(Mouse));
-        Player.AddField("klik", AESEncrypt.Encrypt(Klik));
-        Player.AddField("coin", AESEncrypt.Encrypt(bPlay));
-        Player.AddField("kali", AESEncrypt.Encrypt(lbKali));
-        Player.AddField("bet", AESEncrypt.Encrypt(lSatu + lDua + lTiga + lEmpat + lLima + lEnam + lTujuh));
-        Player.AddField("jp", AESEncrypt.Encrypt(Jp));
-        using UnityWebRequest asu1 = UnityWebRequest.Post(DataStatic.MasukKartu, Player);
-        yield return asu1.SendWebRequest();
+        var form = new WWWForm();
+        form.AddField("meja", AESEncrypt.Encrypt(Convert.ToString(int.Parse(Meja.text))));
+        form.AddField("user", AESEncrypt.Encrypt(Username.text));
+        form.AddField("colok", AESEncrypt.Encrypt(AngkaFull.text));
+        form.AddField("credit", AESEncrypt.Encrypt(AngkaCredit.text));
+        form.AddField("bet1", AESEncrypt.Encrypt(BetSatu.text));
+        form.AddField("bet2", AESEncrypt.Encrypt(BetDua.text));
+        form.AddField("bet3", AESEncrypt.Encrypt(BetTiga.text));
+        form.AddField("bet4", AESEncrypt.Encrypt(BetEmpat.text));
+        form.AddField("bnsroyal", AESEncrypt.Encrypt(NilaiBonusRoyalFlush.text));
+        form.AddField("bns5", AESEncrypt.Encrypt(NilaiBonus5ofAKing.text));
+        form.AddField("bnsstr", AESEncrypt.Encrypt(NilaiBonusStraightFlush.text));
+        form.AddField("bns4", AESEncrypt.Encrypt(NilaiBonus4ofAKing.text));
+        form.AddField("bnsfull", AESEncrypt.Encrypt(NilaiBonusFullHouse.text));
+        form.AddField("royalflush", AESEncrypt.Encrypt(NilaiRoyalFlush.text));
+        form.AddField("akindof5", AESEncrypt.Encrypt(NilaiAKingOf5.text));
+        form.AddField("strflush", AESEncrypt.Encrypt(NilaiStraightFlush.text));
+        form.AddField("akindof4", AESEncrypt.Encrypt(NilaiAKingOf4.text));
+        form.AddField("fullhouse", AESEncrypt.Encrypt(NilaiFullHouse.text));
+        form.AddField("flush", AESEncrypt.Encrypt(NilaiFlush.text));
+        form.AddField("straight", AESEncrypt.Encrypt(NilaiStraight.text));
+        form.AddField("akindof3", AESEncrypt.Encrypt(NilaiAKingOf3.text));
+        form.AddField("pair2", AESEncrypt.Encrypt(NilaiPair2.text));
+        form.AddField("acepair", AESEncrypt.Encrypt(NilaiAcePair.text));
+        form.AddField("deposit", AESEncrypt.Encrypt(AngkaDeposit.text));
+        form.AddField("cashback", AESEncrypt.Encrypt(AngkaCashback.text));
+        form.AddField("play", AESEncrypt.Encrypt(Room.text));
+        form.AddField("data", AESEncrypt.Encrypt(eData));
+        form.AddField("mouse", AESEncrypt.Encrypt(Mouse));
+        form.AddField("klik", AESEncrypt.Encrypt(Klik));
+        form.AddField("coin", AESEncrypt.Encrypt(bPlay));
+        form.AddField("kali", AESEncrypt.Encrypt(lbKali));
+        form.AddField("bet", AESEncrypt.Encrypt(lSatu + lDua + lTiga + lEmpat + lLima + lEnam + lTujuh));
+        form.AddField("jp", AESEncrypt.Encrypt(Jp));
+        using UnityWebRequest www = UnityWebRequest.Post(DataStatic.MasukKartu, form);
+        yield return www.SendWebRequest();
     }
 
     void Kartu123()

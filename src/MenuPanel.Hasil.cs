@@ -111,17 +111,17 @@ public partial class MenuPanel : MonoBehaviour
     void scanRoyalFlush3()
     {
         ptgKartu = eData.Split(' ');
-        string kekeyanya = null;
+        string kodeKartu = null;
         if (ptgKartu.Length == 3)
         {
-            kekeyanya = ptgKartu[1];
+            kodeKartu = ptgKartu[1];
         }
         else if (ptgKartu.Length == 4)
         {
-            kekeyanya = ptgKartu[2];
+            kodeKartu = ptgKartu[2];
         }
 
-        if (kekeyanya == "RFNJ")
+        if (kodeKartu == "RFNJ")
         {
             if (eScan == "1")
             {
@@ -133,7 +133,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "RF4K")
+        else if (kodeKartu == "RF4K")
         {
             if (eScan == "1")
             {
@@ -145,7 +145,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "RF")
+        else if (kodeKartu == "RF")
         {
             if (eScan == "1")
             {
@@ -157,7 +157,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "5K4K")
+        else if (kodeKartu == "5K4K")
         {
             if (eScan == "1")
             {
@@ -169,7 +169,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "5K")
+        else if (kodeKartu == "5K")
         {
             if (eScan == "1")
             {
@@ -181,7 +181,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "STRFNJ")
+        else if (kodeKartu == "STRFNJ")
         {
             if (eScan == "1")
             {
@@ -193,7 +193,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "STRF4K")
+        else if (kodeKartu == "STRF4K")
         {
             if (eScan == "1")
             {
@@ -205,7 +205,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "STRF")
+        else if (kodeKartu == "STRF")
         {
             if (eScan == "1")
             {
@@ -217,7 +217,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "4KNJ")
+        else if (kodeKartu == "4KNJ")
         {
             if (eScan == "1")
             {
@@ -229,7 +229,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "4K4K")
+        else if (kodeKartu == "4K4K")
         {
             if (eScan == "1")
             {
@@ -241,7 +241,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "4K")
+        else if (kodeKartu == "4K")
         {
             if (eScan == "1")
             {
@@ -262,17 +262,17 @@ public partial class MenuPanel : MonoBehaviour
     void scanFullHouse3()
     {
         ptgKartu = eData.Split(' ');
-        string kekeyanya = null;
+        string kodeKartu = null;
         if (ptgKartu.Length == 3)
         {
-            kekeyanya = ptgKartu[1];
+            kodeKartu = ptgKartu[1];
         }
         else if (ptgKartu.Length == 4)
         {
-            kekeyanya = ptgKartu[2];
+            kodeKartu = ptgKartu[2];
         }
 
-        if (kekeyanya == "FH")
+        if (kodeKartu == "FH")
         {
             if (eScan == "1")
             {
@@ -353,17 +353,17 @@ public partial class MenuPanel : MonoBehaviour
     void scanFlush3()
     {
         ptgKartu = eData.Split(' ');
-        string kekeyanya = null;
+        string kodeKartu = null;
         if (ptgKartu.Length == 3)
         {
-            kekeyanya = ptgKartu[1];
+            kodeKartu = ptgKartu[1];
         }
         else if (ptgKartu.Length == 4)
         {
-            kekeyanya = ptgKartu[2];
+            kodeKartu = ptgKartu[2];
         }
 
-        if (kekeyanya == "F")
+        if (kodeKartu == "F")
         {
             if (eScan == "1")
             {
@@ -376,7 +376,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "S")
+        else if (kodeKartu == "S")
         {
             if (eScan == "1")
             {
@@ -389,7 +389,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "3K")
+        else if (kodeKartu == "3K")
         {
             if (eScan == "1")
             {
@@ -402,7 +402,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "2P")
+        else if (kodeKartu == "2P")
         {
             if (eScan == "1")
             {
@@ -415,7 +415,7 @@ public partial class MenuPanel : MonoBehaviour
                 kecil();
             }
         }
-        else if (kekeyanya == "1P")
+        else if (kodeKartu == "1P")
         {
             if (eScan == "1")
             {
@@ -630,26 +630,26 @@ public partial class MenuPanel : MonoBehaviour
         bMouse = "7";
 
         Kali = int.Parse(lbKali);
-        int bett = (bet01 + bet02 + bet03 + bet04) * Kali;
+        int bet = (bet01 + bet02 + bet03 + bet04) * Kali;
 
         ptgKartu = eData.Split(' ');
-        int tutuppp = 0;
+        int tutup = 0;
         if (ptgKartu.Length == 3)
         {
-            tutuppp = int.Parse(ptgKartu[2]);
+            tutup = int.Parse(ptgKartu[2]);
         }
         else if (ptgKartu.Length == 4)
         {
-            tutuppp = int.Parse(ptgKartu[3]);
+            tutup = int.Parse(ptgKartu[3]);
         }
 
-        int awallll = int.Parse(AngkaCreditAwal.text);
-        int awalllllllll = int.Parse(AngkaDepositAwal.text);
-        int menang = int.Parse(AngkaCredit.text);
-        int akhir = int.Parse(AngkaDeposit.text);
-        int awal = awallll * Kali + awalllllllll;
-        int akhirrrr = menang * Kali + akhir;
-        int menangggg = akhirrrr - awal;
+        int creditAwal = int.Parse(AngkaCreditAwal.text);
+        int depositAwal = int.Parse(AngkaDepositAwal.text);
+        int creditAkhir = int.Parse(AngkaCredit.text);
+        int depositAkhir = int.Parse(AngkaDeposit.text);
+        int awal = creditAwal * Kali + depositAwal;
+        int akhir = creditAkhir * Kali + depositAkhir;
+        int menang = akhir - awal;
 
         if (eStatus == "RFM" ||
              eStatus == "RF4K" ||
@@ -713,11 +713,11 @@ public partial class MenuPanel : MonoBehaviour
                 keterangan = Username.text + " Meja " + Meja.text + " " + Room.text + " # 4K";
             }
 
-            string namanyaaanya = Username.text.Replace(" ", "+");
+            string namanya = Username.text.Replace(" ", "+");
 
             StartCoroutine(KirimDataWin(keterangan, eStatus.Trim() + lbKecil.Trim(),
                 bSatu.Trim() + bDua.Trim() + bTiga.Trim() + bEmpat.Trim() + bLima.Trim() + bEnam.Trim() + bTujuh.Trim(),
-                tutuppp, awal, menangggg, akhirrrr, bett, namanyaaanya));
+                tutup, awal, menang, akhir, bet, namanya));
             ResetHistori();
         }
         else if (eStatusJP == "JP4K" ||
@@ -742,15 +742,15 @@ public partial class MenuPanel : MonoBehaviour
             {
                 keterangan = Username.text + " Meja " + Meja.text + " " + Room.text + " # JP 4K";
             }
-            string namanyaaanya = Username.text.Replace(" ", "+");
+            string namanya = Username.text.Replace(" ", "+");
             StartCoroutine(KirimDataWin(keterangan, eStatusJP.Trim() + lbKecil.Trim(),
                 bSatu.Trim() + bDua.Trim() + bTiga.Trim() + bEmpat.Trim() + bLima.Trim() + bEnam.Trim() + bTujuh.Trim(),
-                tutuppp, awal, menangggg, akhirrrr, bett, namanyaaanya));
+                tutup, awal, menang, akhir, bet, namanya));
             ResetHistori();
         }
         else
         {
-            StartCoroutine(KirimData(menangggg, bett));
+            StartCoroutine(KirimData(menang, bet));
         }
     }
 
