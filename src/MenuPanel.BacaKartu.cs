@@ -791,7 +791,7 @@ public partial class MenuPanel : MonoBehaviour
 			}
 			else if (bMouse == "1")
 			{
-				TombolNonAktif(_colok: false);
+				TombolNonAktif(false);
 				TombolColok.interactable = false;
 				Merah();
 				TampilKartu(1, bSatu);
@@ -803,7 +803,7 @@ public partial class MenuPanel : MonoBehaviour
 			}
 			else if (bMouse == "2")
 			{
-				TombolNonAktif(_colok: false);
+				TombolNonAktif(false);
 				TombolColok.interactable = false;
 				BetDua.gameObject.SetActive(true);
 				Merah();
@@ -815,7 +815,7 @@ public partial class MenuPanel : MonoBehaviour
 			}
 			else if (bMouse == "3")
 			{
-				TombolNonAktif(_colok: false);
+				TombolNonAktif(false);
 				TombolColok.interactable = false;
 				BetDua.gameObject.SetActive(true);
 				BetTiga.gameObject.SetActive(true);
@@ -832,7 +832,7 @@ public partial class MenuPanel : MonoBehaviour
 		{
 			// In this state every button is locked and all seven cards are shown before the royal
 			// flush scan runs on them.
-			TombolNonAktif(_colok: false);
+			TombolNonAktif(false);
 			TombolColok.interactable = false;
 			TombolBetCollect.interactable = false;
 			TombolDeal.interactable = false;
@@ -849,7 +849,7 @@ public partial class MenuPanel : MonoBehaviour
 			TampilKartu(7, bTujuh);
 			scanRoyalFlush3();
 		}
-		loading.SetActive(value: false);
+		loading.SetActive(false);
 		StartCekPesan();
 	}
 
@@ -859,54 +859,54 @@ public partial class MenuPanel : MonoBehaviour
 	/// </summary>
 	private void showing()
 	{
-		Meja.gameObject.SetActive(value: true);
-		AngkaFull.gameObject.SetActive(value: true);
-		NilaiBonusRoyalFlush.gameObject.SetActive(value: true);
-		NilaiBonus5ofAKing.gameObject.SetActive(value: true);
-		NilaiBonusStraightFlush.gameObject.SetActive(value: true);
-		NilaiBonus4ofAKing.gameObject.SetActive(value: true);
-		NilaiBonusFullHouse.gameObject.SetActive(value: true);
-		Room.gameObject.SetActive(value: true);
-		Full.gameObject.SetActive(value: true);
-		Credit.gameObject.SetActive(value: true);
-		AngkaCredit.gameObject.SetActive(value: true);
-		Bet.gameObject.SetActive(value: true);
-		BetSatu.gameObject.SetActive(value: true);
-		M1.gameObject.SetActive(value: true);
-		M2.gameObject.SetActive(value: true);
-		X.gameObject.SetActive(value: true);
-		Dua.gameObject.SetActive(value: true);
-		RoyalFlush.gameObject.SetActive(value: true);
-		FiveOfKind.gameObject.SetActive(value: true);
-		StraightFlush.gameObject.SetActive(value: true);
-		FourOfKind.gameObject.SetActive(value: true);
-		FullHouse.gameObject.SetActive(value: true);
-		Flush.gameObject.SetActive(value: true);
-		Straight.gameObject.SetActive(value: true);
-		ThreeOfKind.gameObject.SetActive(value: true);
-		TwoPairs.gameObject.SetActive(value: true);
-		AcePair.gameObject.SetActive(value: true);
-		NilaiRoyalFlush.gameObject.SetActive(value: true);
-		NilaiAKingOf5.gameObject.SetActive(value: true);
-		NilaiStraightFlush.gameObject.SetActive(value: true);
-		NilaiAKingOf4.gameObject.SetActive(value: true);
-		NilaiFullHouse.gameObject.SetActive(value: true);
-		NilaiFlush.gameObject.SetActive(value: true);
-		NilaiStraight.gameObject.SetActive(value: true);
-		NilaiAKingOf3.gameObject.SetActive(value: true);
-		NilaiPair2.gameObject.SetActive(value: true);
-		NilaiAcePair.gameObject.SetActive(value: true);
-		TombolColok.gameObject.SetActive(value: true);
-		TombolCoinPlus.gameObject.SetActive(value: true);
-		TombolCoinMinus.gameObject.SetActive(value: true);
-		BackgroundLogoPlay.gameObject.SetActive(value: true);
-		TombolHome.gameObject.SetActive(value: true);
-		TombolBigSmall.gameObject.SetActive(value: true);
+		Meja.gameObject.SetActive(true);
+		AngkaFull.gameObject.SetActive(true);
+		NilaiBonusRoyalFlush.gameObject.SetActive(true);
+		NilaiBonus5ofAKing.gameObject.SetActive(true);
+		NilaiBonusStraightFlush.gameObject.SetActive(true);
+		NilaiBonus4ofAKing.gameObject.SetActive(true);
+		NilaiBonusFullHouse.gameObject.SetActive(true);
+		Room.gameObject.SetActive(true);
+		Full.gameObject.SetActive(true);
+		Credit.gameObject.SetActive(true);
+		AngkaCredit.gameObject.SetActive(true);
+		Bet.gameObject.SetActive(true);
+		BetSatu.gameObject.SetActive(true);
+		M1.gameObject.SetActive(true);
+		M2.gameObject.SetActive(true);
+		X.gameObject.SetActive(true);
+		Dua.gameObject.SetActive(true);
+		RoyalFlush.gameObject.SetActive(true);
+		FiveOfKind.gameObject.SetActive(true);
+		StraightFlush.gameObject.SetActive(true);
+		FourOfKind.gameObject.SetActive(true);
+		FullHouse.gameObject.SetActive(true);
+		Flush.gameObject.SetActive(true);
+		Straight.gameObject.SetActive(true);
+		ThreeOfKind.gameObject.SetActive(true);
+		TwoPairs.gameObject.SetActive(true);
+		AcePair.gameObject.SetActive(true);
+		NilaiRoyalFlush.gameObject.SetActive(true);
+		NilaiAKingOf5.gameObject.SetActive(true);
+		NilaiStraightFlush.gameObject.SetActive(true);
+		NilaiAKingOf4.gameObject.SetActive(true);
+		NilaiFullHouse.gameObject.SetActive(true);
+		NilaiFlush.gameObject.SetActive(true);
+		NilaiStraight.gameObject.SetActive(true);
+		NilaiAKingOf3.gameObject.SetActive(true);
+		NilaiPair2.gameObject.SetActive(true);
+		NilaiAcePair.gameObject.SetActive(true);
+		TombolColok.gameObject.SetActive(true);
+		TombolCoinPlus.gameObject.SetActive(true);
+		TombolCoinMinus.gameObject.SetActive(true);
+		BackgroundLogoPlay.gameObject.SetActive(true);
+		TombolHome.gameObject.SetActive(true);
+		TombolBigSmall.gameObject.SetActive(true);
 		TombolBigSmall.interactable = false;
-		TombolBetCollect.gameObject.SetActive(value: true);
-		TombolDeal.gameObject.SetActive(value: true);
-		TombolMenu.gameObject.SetActive(value: true);
-		MenuAwal.gameObject.SetActive(value: false);
+		TombolBetCollect.gameObject.SetActive(true);
+		TombolDeal.gameObject.SetActive(true);
+		TombolMenu.gameObject.SetActive(true);
+		MenuAwal.gameObject.SetActive(false);
 		BackgroundPlay.GetComponent<Image>().sprite = gambarBackgroundPlay[1];
 	}
 
@@ -1130,16 +1130,16 @@ public partial class MenuPanel : MonoBehaviour
 	/// </summary>
 	private void ClearHasilPerhitungan()
 	{
-		NilaiRoyalFlush.gameObject.SetActive(value: false);
-		NilaiAKingOf5.gameObject.SetActive(value: false);
-		NilaiStraightFlush.gameObject.SetActive(value: false);
-		NilaiAKingOf4.gameObject.SetActive(value: false);
-		NilaiFullHouse.gameObject.SetActive(value: false);
-		NilaiFlush.gameObject.SetActive(value: false);
-		NilaiStraight.gameObject.SetActive(value: false);
-		NilaiAKingOf3.gameObject.SetActive(value: false);
-		NilaiPair2.gameObject.SetActive(value: false);
-		NilaiAcePair.gameObject.SetActive(value: false);
+		NilaiRoyalFlush.gameObject.SetActive(false);
+		NilaiAKingOf5.gameObject.SetActive(false);
+		NilaiStraightFlush.gameObject.SetActive(false);
+		NilaiAKingOf4.gameObject.SetActive(false);
+		NilaiFullHouse.gameObject.SetActive(false);
+		NilaiFlush.gameObject.SetActive(false);
+		NilaiStraight.gameObject.SetActive(false);
+		NilaiAKingOf3.gameObject.SetActive(false);
+		NilaiPair2.gameObject.SetActive(false);
+		NilaiAcePair.gameObject.SetActive(false);
 		NilaiRoyalFlush.color = Color.white;
 		NilaiAKingOf5.color = Color.white;
 		NilaiStraightFlush.color = Color.white;
