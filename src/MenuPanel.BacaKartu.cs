@@ -847,7 +847,7 @@ public partial class MenuPanel : MonoBehaviour
 			TampilKartu(5, bLima);
 			TampilKartu(6, bEnam);
 			TampilKartu(7, bTujuh);
-			scanRoyalFlush3();
+			scanRoyalFlush();
 		}
 		loading.SetActive(false);
 		StartCekPesan();
@@ -974,13 +974,13 @@ public partial class MenuPanel : MonoBehaviour
 			}
 			DataGlobal.instance.SoundGantiColok();
 			// The coroutine runs synchronously up to its first yield, so the form is built from
-			// the new AngkaFull text before scanFullHouse3 runs.
+			// the new AngkaFull text before scanFullHouse runs.
 			StartCoroutine(UpdateColok());
 			lbGantiColok = "YA";
 			// eScan is set to "0" here, while lanjutBacaKartuLagi2 sets it to "1". It must be set
-			// before scanFullHouse3 so that scan sees the value.
+			// before scanFullHouse so that scan sees the value.
 			eScan = "0";
-			scanFullHouse3();
+			scanFullHouse();
 		}
 	}
 

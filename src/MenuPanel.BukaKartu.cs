@@ -746,7 +746,7 @@ public partial class MenuPanel : MonoBehaviour
             bKlik = "1";
             bMouse = "7";
             eScan = "1";
-            scanRoyalFlush3();
+            scanRoyalFlush();
         }
     }
 
@@ -838,7 +838,7 @@ public partial class MenuPanel : MonoBehaviour
             bKlik = "1";
             bMouse = "1";
             eScan = "1";
-            scanRoyalFlush3();
+            scanRoyalFlush();
         }
     }
 
@@ -904,7 +904,7 @@ public partial class MenuPanel : MonoBehaviour
             bKlik = "1";
             bMouse = "2";
             eScan = "1";
-            scanRoyalFlush3();
+            scanRoyalFlush();
         }
     }
 
@@ -957,7 +957,7 @@ public partial class MenuPanel : MonoBehaviour
             bKlik = "1";
             bMouse = "3";
             eScan = "1";
-            scanRoyalFlush3();
+            scanRoyalFlush();
         }
     }
 

@@ -108,7 +108,7 @@ public partial class MenuPanel : MonoBehaviour
         }
     }
 
-    void scanRoyalFlush3()
+    void scanRoyalFlush()
     {
         ptgKartu = eData.Split(' ');
         string kodeKartu = null;
@@ -255,11 +255,11 @@ public partial class MenuPanel : MonoBehaviour
         }
         else
         {
-            scanFullHouse3();
+            scanFullHouse();
         }
     }
 
-    void scanFullHouse3()
+    void scanFullHouse()
     {
         ptgKartu = eData.Split(' ');
         string kodeKartu = null;
@@ -334,7 +334,7 @@ public partial class MenuPanel : MonoBehaviour
         {
             if (eScan == "1")
             {
-                scanFlush3();
+                scanFlush();
             }
             else if (lbGantiColok == "YA")
             {
@@ -350,7 +350,7 @@ public partial class MenuPanel : MonoBehaviour
         }
     }
 
-    void scanFlush3()
+    void scanFlush()
     {
         ptgKartu = eData.Split(' ');
         string kodeKartu = null;
